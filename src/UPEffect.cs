@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UPEffect : MonoBehaviour
+{
+    float timer;
+    void Start()
+    {
+        Destroy(this.gameObject, 1f);
+    }
+
+    /// <summary>
+    /// Drives _Frame at 16 a second, so over its one-second life it reaches about 16.
+    /// </summary>
+    void FixedUpdate()
+    {
+      timer+=Time.deltaTime;
+        GetComponent<Image>().material.SetFloat("_Frame", timer *16);
+    }
+}
