@@ -16,6 +16,7 @@ public class AdmobInterstitial : MonoBehaviour {
     void Start () {
         // instance stays null until Start runs.
         instance = this;
+        Init();
 	}
 	
 	public void ShowInterstitial()

@@ -60,7 +60,20 @@ public enum EffectSoundType
     EffectSound_GetItem,//获取电池和配件的音效
     EffectSound_Result,//结算界面的话筒主持人采访音效
     EffectSound_CasHExtract_Direct,//立即领取动态字体音效
-    EffectSound_Three_idle//小兵idle的叫声
+    EffectSound_Three_idle,//小兵idle的叫声
+    EffectSound_GeneralButton,//通用按钮
+    EffectSound_GameFailed,//游戏失败
+    EffectSound_GameVictory,//游戏胜利
+    EffectSound_levelUp,//升级
+    EffectSound_LevelUpHumanSound1,//升级人声1
+    EffectSound_LevelUpHumanSound2,//升级人声2
+    EffectSound_SmallGold,//小金币
+    EffectSound_CollisionHumanSound1,//碰撞人声1
+    EffectSound_CollisionHumanSound2,//碰撞人声2
+    EffectSound_SmallCollision,//小碰撞
+    EffectSound_BigCollision,//大碰撞
+    EffectSound_WaterSpot,//落水水花
+    EffectSound_PlayerDropInWater//玩家落水
 }
 /// <summary>
 /// Plays effect clips by EffectSoundType. Each call uses a short-lived AudioSource added to this
@@ -82,12 +95,6 @@ public class EffectSoundManager : MonoBehaviour {
     void Awake()
     {
         _EffectSoundManager = this;
-       
-    }
-    // Use this for initialization
-    void Start () {
-        // The table is built in Start, not Awake. A call made from another object's Awake
-        // therefore finds it null.
         EffectSoundDic = new Dictionary<EffectSoundType, EffectAudioStuct>();
         for(int i=0; i< effectAudioStuct.Count;i++)
         {

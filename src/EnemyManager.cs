@@ -178,6 +178,7 @@ public class EnemyManager : MonoBehaviour
             int skin = Random.Range(1, 13);
             string ColorID = "Color" + skin;
             RolesAtrribute a = Cloneee.gameObject.AddComponent<RolesAtrribute>();
+            a.Enemy_Level = AllEnemyLevel[CloneEnemyCount - i];//按生成顺序取敌人等级
             // If no model data matches, the clone keeps the component's default stats.
             for (int j = 0; j < LoadPlayerModelAttribute._instace.PlayerModelStaticDataList.Count; j++)
             {

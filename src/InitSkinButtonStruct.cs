@@ -1,6 +1,4 @@
 using UnityEngine;
-using LuaInterface;
-using ICode.Lua;
 using UnityEngine.SceneManagement;
 /// <summary>
 /// 皮肤界面信息初始化类

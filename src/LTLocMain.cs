@@ -19,19 +19,18 @@ public class LTLocMain : MonoBehaviour
     void Start()
     {
         LTLocMainInstance = this;
-        // GetInt returns 0 when the key has never been saved, so a first launch follows the device
-        // language.
+        // A first launch (nothing saved yet) follows the device language.
         int gCurLang = PlayerPrefs.GetInt("LanguageIndex");
-        if (gCurLang == 0)
+        if (!PlayerPrefs.HasKey("LanguageIndex"))
         {
             LTLocalization.ManualSetLanguage(Application.systemLanguage);
         }
         else
         {
-            // Saved codes run 1 to 10 with English at 1; any other nonzero code falls back to
-            // English. This is not the numbering of ChangeLanguage's index, e.g. saved 3 is
-            // Japanese while index 2 is Japanese there.
-            switch (gCurLang)
+            // Saved codes are LanguageManager.ChangeLanguage's indices, 0 English to 9
+            // ChineseTraditional, shifted by one onto the cases below; any other code falls back
+            // to English.
+            switch (gCurLang + 1)
             {
                 case 1:
                     LTLocalization.ManualSetLanguage(SystemLanguage.English);

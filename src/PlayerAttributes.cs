@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using ICode.Lua;
 using System.IO;
 [System.Serializable]
 public class PlayerAttributes

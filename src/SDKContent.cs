@@ -32,6 +32,7 @@ public class SDKContent
     /// is ever loaded or shown.
     /// </summary>
     public static string[] AdmobAds_InterstitialId = { };
+    public static string Leaderboard_Id = "YOUR_LEADERBOARD_ID";
 
 
 }
