@@ -287,13 +287,13 @@ public class ScenceUIControl : MonoBehaviour
             DataManger.VictoryTimes++;
             DataManger.PlayCount++;
             DataManger.Scene_Index++;
-            DataManger.SaveWarInformation();//保存战斗数据
             if (DataManger.Scene_Index > DataManger.Level_Number)
             {
                 DataManger.Scene_Index = 0;
             }
             DataManger.Repeated_defeats = 0;
             DataManger.Repeated_victorys++;
+            DataManger.SaveWarInformation();//保存战斗数据
         }
 
         if (DataManger.CoinMultiples > 1)

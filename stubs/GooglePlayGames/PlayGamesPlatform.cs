@@ -10,7 +10,7 @@ namespace GooglePlayGames
 {
     public class PlayGamesPlatform : ISocialPlatform
     {
-        public static readonly PlayGamesPlatform Instance = new PlayGamesPlatform();
+        public static PlayGamesPlatform Instance = new PlayGamesPlatform();
 
         PlayGamesLocalUser user = new PlayGamesLocalUser();
         Dictionary<string, List<long>> scores = new Dictionary<string, List<long>>();
