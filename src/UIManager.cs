@@ -467,7 +467,7 @@ public class UIManager : MonoBehaviour {
         {
             if (c >= 0x4e00 && c <= 0x9fa5)
             {
-                if (temp <= 6)
+                if (temp <= 5)
                 {
                     temp += 2;
                     TempStr += c;
@@ -479,7 +479,7 @@ public class UIManager : MonoBehaviour {
             }
             else if (c >= 0 && c <= 255)
             {
-                if (temp <= 7)
+                if (temp <= 6)
                 {
                     temp += 1;
                     TempStr += c;
