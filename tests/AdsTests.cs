@@ -36,16 +36,6 @@ static class AdsScene
         }
     }
 
-    // What the code (and the Play Games stand-in) wrote on the console.
-    public static string Log(Action a)
-    {
-        TextWriter old = Console.Out;
-        StringWriter w = new StringWriter();
-        Console.SetOut(w);
-        try { a(); } finally { Console.SetOut(old); }
-        return w.ToString();
-    }
-
     public static string[] Ids(int n, string id = "") { return Enumerable.Repeat(id, n).ToArray(); }
 }
 
@@ -105,7 +95,7 @@ public class AdsTests : World
         Assert.IsType<PlayGamesPlatform>(Social.Active);
         Assert.True(GameCenter.instance.Authenticated());
         Assert.Equal("Player", Social.localUser.userName);
-        string log = AdsScene.Log(() =>
+        string log = World.Log(() =>
         {
             SDKobj.instance.PostScore(42);
             GameCenter.instance.ReportScore(SDKContent.Leaderboard_Id, 7);
@@ -117,7 +107,7 @@ public class AdsTests : World
         Assert.Contains("Achievement 1001: 100", log);
         GameCenter.instance.SignOut();
         Assert.False(GameCenter.instance.Authenticated());
-        Assert.DoesNotContain("Leaderboard", AdsScene.Log(() => SDKobj.instance.ShowLeaderboard()));
+        Assert.DoesNotContain("Leaderboard", World.Log(() => SDKobj.instance.ShowLeaderboard()));
     }
 
     // The first unit that fills is kept 1800 s (units 0-1) or 600 s (2+); then loading restarts at 0.
@@ -217,7 +207,7 @@ public class AdsTests : World
         AdsScene.Sdk();
         Frames(1);
         GameCenter.instance.SignOut();
-        string log = AdsScene.Log(() =>
+        string log = World.Log(() =>
         {
             SDKobj.instance.PostScore(5);
             GameCenter.instance.ReportScore(SDKContent.Leaderboard_Id, 6);
@@ -232,6 +222,6 @@ public class AdsTests : World
         got = null;
         GameCenter.instance.Authenticating((ok, name) => got = ok + name);
         Assert.Null(got);
-        Assert.Equal("Leaderboard " + SDKContent.Leaderboard_Id + ": " + Environment.NewLine, AdsScene.Log(() => SDKobj.instance.ShowLeaderboard()));
+        Assert.Equal("Leaderboard " + SDKContent.Leaderboard_Id + ": " + Environment.NewLine, World.Log(() => SDKobj.instance.ShowLeaderboard()));
     }
 }

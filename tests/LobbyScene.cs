@@ -18,15 +18,7 @@ class LobbyScene
     public LobbyScene()
     {
         UIManager.is_Clicking = false;
-        GameObject sound = new GameObject("EffectSoundManager");
-        sound.SetActive(false);
-        EffectSoundManager effects = sound.AddComponent<EffectSoundManager>();
-        effects.effectAudioStuct = new List<EffectAudioStuct>();
-        foreach (EffectSoundType type in Enum.GetValues(typeof(EffectSoundType)))
-        {
-            effects.effectAudioStuct.Add(new EffectAudioStuct { ClipType = type, audioClip = new AudioClip { name = type.ToString() } });
-        }
-        sound.SetActive(true);
+        World.Sounds();
         new GameObject("GameManager").AddComponent<GameManager>();
         GameObject sdk = new GameObject("SDKobj");
         sdk.AddComponent<SDKobj>();
@@ -118,39 +110,5 @@ class LobbyScene
     {
         Transform item = Buttons.transform.Find(attribute);
         return new[] { item.Find("Level_Text").GetComponent<Text>().text, item.Find("Coin_Text").GetComponent<Text>().text };
-    }
-
-    /// <summary>What the call writes to the console (Debug.Log, OpenURL, the Play Games stand-in).</summary>
-    public static string Console(Action action)
-    {
-        StringWriter writer = new StringWriter();
-        TextWriter old = System.Console.Out;
-        System.Console.SetOut(writer);
-        try
-        {
-            action();
-        }
-        finally
-        {
-            System.Console.SetOut(old);
-        }
-        return writer.ToString();
-    }
-
-    /// <summary>No ad unit fills: an empty id fails at once in the stand-ins.</summary>
-    public static void NoFill(Action action)
-    {
-        string[] admob = SDKContent.AdmobAds_Videoid, facebook = SDKContent.Facebookads_VideoId;
-        SDKContent.AdmobAds_Videoid = new[] { "" };
-        SDKContent.Facebookads_VideoId = new[] { "", "", "" };
-        try
-        {
-            action();
-        }
-        finally
-        {
-            SDKContent.AdmobAds_Videoid = admob;
-            SDKContent.Facebookads_VideoId = facebook;
-        }
     }
 }

@@ -66,16 +66,16 @@ public class LobbyTests : World
         Assert.Equal("SettingReverse", animator.LastPlayed);
         s.UI.SendMessage("SettingReverse");
         Assert.False(s.UI.SetUpPlane.activeSelf);
-        Assert.Contains("play.google.com/store/apps/details?id=", LobbyScene.Console(s.UI.CommentButton.onClick.Invoke));
+        Assert.Contains("play.google.com/store/apps/details?id=", Log(s.UI.CommentButton.onClick.Invoke));
     }
 
     [Fact]
     public void Job09_Rank()
     {
         LobbyScene s = Open();
-        Assert.Contains("Leaderboard " + SDKContent.Leaderboard_Id, LobbyScene.Console(s.UI.RankButton_O.onClick.Invoke));
+        Assert.Contains("Leaderboard " + SDKContent.Leaderboard_Id, Log(s.UI.RankButton_O.onClick.Invoke));
         GameCenter.instance.SignOut();
-        string signedOut = LobbyScene.Console(s.UI.RankButton_O.onClick.Invoke);
+        string signedOut = Log(s.UI.RankButton_O.onClick.Invoke);
         Assert.Contains("没有登录", signedOut);
         Assert.DoesNotContain("Leaderboard", signedOut);
     }
@@ -264,7 +264,7 @@ public class LobbyTests : World
     [Fact]
     public void VideoCodesReachCallers()
     {
-        LobbyScene.NoFill(() =>
+        NoFill(() =>
         {
             LobbyScene s = Open();
             // 3：奖励前关闭

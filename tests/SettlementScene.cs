@@ -38,20 +38,6 @@ public abstract class SettlementScene : World
         return g;
     }
 
-    protected static EffectSoundManager Sounds()
-    {
-        GameObject go = new GameObject("EffectSoundManager");
-        go.SetActive(false);
-        EffectSoundManager m = go.AddComponent<EffectSoundManager>();
-        m.effectAudioStuct = new List<EffectAudioStuct>();
-        foreach (EffectSoundType type in Enum.GetValues(typeof(EffectSoundType)))
-        {
-            m.effectAudioStuct.Add(new EffectAudioStuct { ClipType = type, audioClip = new AudioClip { name = type.ToString() } });
-        }
-        go.SetActive(true);
-        return m;
-    }
-
     // 结算面板：0 杀人数，1 金币数，2 底图，3 按钮组
     GameObject Plane(string name, string group, int buttons)
     {
@@ -147,40 +133,6 @@ public abstract class SettlementScene : World
     {
         GameManager._GameManager.PlayerState = state;
         Frames(frames);
-    }
-
-    // 无填充：Admob 与 Facebook 的广告位都拉不到广告，之后还原
-    protected static void NoFill(Action body)
-    {
-        string[] admob = SDKContent.AdmobAds_Videoid, facebook = SDKContent.Facebookads_VideoId;
-        SDKContent.AdmobAds_Videoid = new[] { "" };
-        SDKContent.Facebookads_VideoId = new[] { "", "", "" };
-        try
-        {
-            body();
-        }
-        finally
-        {
-            SDKContent.AdmobAds_Videoid = admob;
-            SDKContent.Facebookads_VideoId = facebook;
-        }
-    }
-
-    // 控制台（Debug.Log）上打出的文字
-    protected static string Log(Action body)
-    {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            body();
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        return log.ToString();
     }
 
     protected static string Text(GameObject root, string path) { return root.transform.Find(path).GetComponent<Text>().text; }

@@ -18,15 +18,7 @@ public class SkinShopScene
 
     public SkinShopScene()
     {
-        GameObject sound = new GameObject("EffectSoundManager");
-        sound.SetActive(false);
-        EffectSoundManager effects = sound.AddComponent<EffectSoundManager>();
-        effects.effectAudioStuct = new List<EffectAudioStuct>();
-        foreach (EffectSoundType type in Enum.GetValues(typeof(EffectSoundType)))
-        {
-            effects.effectAudioStuct.Add(new EffectAudioStuct { ClipType = type, audioClip = new AudioClip { name = type.ToString() } });
-        }
-        sound.SetActive(true);
+        World.Sounds();
         new GameObject("SDKobj").AddComponent<SDKobj>();
 
         // 模型：Player_1 的 mesh 上是 MeshRenderer，其余在 mesh/Player_n 上是 SkinnedMeshRenderer

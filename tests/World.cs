@@ -1,6 +1,7 @@
 // Test helper: every test starts from a fresh world, one test at a time (the scripts keep static
 // singletons and tables).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -62,5 +63,54 @@ public abstract class World
         go.AddComponent<ReplacementSkin>();
         go.AddComponent<ParticleManager>();
         Frames(2);
+    }
+
+    /// <summary>The sound manager with a placeholder clip for each EffectSoundType.</summary>
+    public static EffectSoundManager Sounds()
+    {
+        GameObject go = new GameObject("EffectSoundManager");
+        go.SetActive(false);
+        EffectSoundManager m = go.AddComponent<EffectSoundManager>();
+        m.effectAudioStuct = new List<EffectAudioStuct>();
+        foreach (EffectSoundType type in Enum.GetValues(typeof(EffectSoundType)))
+        {
+            m.effectAudioStuct.Add(new EffectAudioStuct { ClipType = type, audioClip = new AudioClip { name = type.ToString() } });
+        }
+        go.SetActive(true);
+        return m;
+    }
+
+    /// <summary>What the call writes to the console (Debug.Log, OpenURL, the Play Games stand-in).</summary>
+    public static string Log(Action body)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            body();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
+    }
+
+    /// <summary>No ad unit fills (an empty id fails at once in the stand-ins); the ids are restored after.</summary>
+    public static void NoFill(Action body)
+    {
+        string[] admob = SDKContent.AdmobAds_Videoid, facebook = SDKContent.Facebookads_VideoId;
+        SDKContent.AdmobAds_Videoid = new[] { "" };
+        SDKContent.Facebookads_VideoId = new[] { "", "", "" };
+        try
+        {
+            body();
+        }
+        finally
+        {
+            SDKContent.AdmobAds_Videoid = admob;
+            SDKContent.Facebookads_VideoId = facebook;
+        }
     }
 }
