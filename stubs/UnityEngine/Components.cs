@@ -52,7 +52,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { properties[name] = value; }
         public Color GetColor(string name) { return Get<Color>(name); }
         public void SetColor(string name, Color value) { properties[name] = value; }
-        public Texture GetTexture(string name) { return Get<Texture>(name); }
         public void SetTexture(string name, Texture value) { properties[name] = value; }
     }
 
@@ -120,9 +119,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public Vector3 angularVelocity;
         public float mass = 1f;
-        public bool isKinematic;
         public bool useGravity = true;
 
         // 位置、朝向即物体 Transform 的
@@ -148,7 +145,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
 
     public struct ContactPoint
