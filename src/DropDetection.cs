@@ -8,10 +8,21 @@ public class DropDetection : MonoBehaviour
     //低于此高度视为掉落
     [SerializeField]
     private float height = -1f;
+    //敌人已移除（击退停下与每帧检测只算一次）
+    private bool m_IsRemoved;
+
+    private void FixedUpdate()
+    {
+        //比赛中每帧检测：未被撞击走出场地、场地缩小也会掉落
+        if (GameManager._GameManager.PlayerState == EPlayerState.EPS_Gaming)
+        {
+            DeathDetection();
+        }
+    }
 
     public void DeathDetection()
     {
-        if (transform.position.y >= height)
+        if (transform.position.y >= height || m_IsRemoved)
         {
             return;
         }
@@ -24,6 +35,7 @@ public class DropDetection : MonoBehaviour
             }
             return;
         }
+        m_IsRemoved = true;
         //最后撞到它的是玩家，记一次击杀
         GameObject whoHitMe = GetComponent<EnemyDotBoom>().WhoHitMe;
         if (whoHitMe != null && whoHitMe.GetComponent<PlayerControll>() != null)

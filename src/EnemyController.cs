@@ -1,7 +1,8 @@
 using UnityEngine;
+using UnityEngine.AI;
 
 /// <summary>
-/// 敌人被撞击后的状态，击退停下后检测是否掉落
+/// 敌人被撞击后的状态，击退停下后重新寻路并检测是否掉落
 /// </summary>
 public class EnemyController : MonoBehaviour
 {
@@ -19,6 +20,8 @@ public class EnemyController : MonoBehaviour
                 m_is_Shake = false;
                 m_is_Shake_1 = false;
                 rb.velocity = new Vector3(0, 0, 0);
+                //EnemyDotBoom撞击时关掉了寻路
+                GetComponent<NavMeshAgent>().enabled = true;
                 GetComponent<DropDetection>().DeathDetection();
             }
         }

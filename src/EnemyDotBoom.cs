@@ -56,8 +56,8 @@ public class EnemyDotBoom : MonoBehaviour
         if (collision.collider.tag == "Enemy" || collision.collider.tag == "Player")
         {
             WhoHitMe = collision.collider.gameObject;
-            // The agent is turned off so it stops steering this body after the hit; nothing in
-            // this class turns it back on.
+            // The agent is turned off so it stops steering this body after the hit; EnemyController
+            // turns it back on when the knock settles.
             if (m_Agent)
                 m_Agent.enabled = false;
             //玩家碰撞屏幕抖动

@@ -85,6 +85,8 @@ public class LevelScene
         {
             GameObject e = Body(i, "Enemy", null);
             e.AddComponent<EnemyController>();
+            e.AddComponent<UnityEngine.AI.NavMeshAgent>();
+            e.AddComponent<EnemyAI>();
             CloneEnemyName n = e.AddComponent<CloneEnemyName>();
             n.name = label.gameObject;
             n.name_parent = Names;

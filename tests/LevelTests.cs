@@ -291,16 +291,18 @@ public class LevelTests : World
     }
 
     [Theory]
-    [InlineData(7, EPlayerState.EPS_Victory)]
-    [InlineData(6, EPlayerState.EPS_Defeated)]
-    public void Job22_KnockOff(int knocked, EPlayerState end)
+    [InlineData(7, EPlayerState.EPS_Victory, true)]
+    [InlineData(6, EPlayerState.EPS_Defeated, true)]
+    [InlineData(0, EPlayerState.EPS_Defeated, false)]
+    public void Job22_KnockOff(int knocked, EPlayerState end, bool knock)
     {
         LevelScene s = Level();
         Frames(1);
         s.Config.PlayerMoveControl = true;
         foreach (Transform e in s.Enemies.CruuentSceneEnemys.ToArray())
         {
-            LevelScene.Hit(e.gameObject, s.Player);
+            // 不撞：玩家自己走出场地
+            if (knock) LevelScene.Hit(e.gameObject, s.Player);
             // 击退停下时已在场外；knocked 个之后是玩家被撞下去
             Transform off = DataManger.NowFrag < knocked ? e : s.Player.transform;
             off.position = Vector3.down * 3;
@@ -322,6 +324,69 @@ public class LevelTests : World
         Assert.Equal(7 - knocked, s.Enemies.CruuentSceneEnemys.Count);
         Assert.Equal(knocked == 7, s.Player.transform.Find("MeshAnimController/mesh/Winner").gameObject.activeSelf);
         Assert.Equal(knocked == 7 ? 7 : 0, PlayerPrefs.GetInt("Frag"));
+    }
+
+    static float Toward(Transform who, Vector3 from, Vector3 to)
+    {
+        return Vector3.Dot((who.position - from).normalized, (to - from).normalized);
+    }
+
+    [Fact]
+    public void Job32_EnemyAI()
+    {
+        LevelScene s = Level();
+        Frames(1);
+        s.Config.PlayerMoveControl = s.Config.EnemyMoveControl = true;
+        List<Transform> all = s.Enemies.CruuentSceneEnemys;
+        for (int i = 2; i < all.Count; i++) all[i].position = new Vector3(100 + 10 * i, 0, 100);
+        Transform p = s.Player.transform, a = all[0], b = all[1];
+        // a 离玩家最近，b 离 a 最近
+        p.position = Vector3.zero;
+        a.position = new Vector3(0, 0, 5);
+        b.position = new Vector3(8, 0, 5);
+        Frames(10);
+        Assert.True(Toward(a, new Vector3(0, 0, 5), Vector3.zero) > 0.99f);
+        Assert.True(Toward(b, new Vector3(8, 0, 5), new Vector3(0, 0, 5)) > 0.99f);
+        // b 撞了 a：a 转向 b；击退停下后重新寻路
+        a.position = new Vector3(0, 0, 5);
+        b.position = new Vector3(8, 0, 5);
+        LevelScene.Hit(a.gameObject, b.gameObject);
+        Assert.False(a.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled);
+        a.GetComponent<Rigidbody>().velocity = b.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        Frames(1);
+        Assert.True(a.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled);
+        Vector3 at = a.position;
+        Frames(10);
+        Assert.True(a.GetComponent<EnemyAI>().IsStartEnmityContinueTime);
+        Assert.True(Toward(a, at, b.position) > 0.99f);
+        // b 掉出场地被移除：a 不再追它
+        b.position = new Vector3(8, -3, 5);
+        Frames(1);
+        Assert.Equal(6, all.Count);
+        at = a.position;
+        Frames(10);
+        Assert.True(Toward(a, at, p.position) > 0.99f);
+        // 敌人不可运动时不动
+        s.Config.EnemyMoveControl = false;
+        at = a.position;
+        Frames(10);
+        Assert.Equal(at, a.position);
+    }
+
+    [Fact]
+    public void EnemyGrudgeEnds()
+    {
+        LevelScene s = Level();
+        Frames(1);
+        s.Config.PlayerMoveControl = s.Config.EnemyMoveControl = true;
+        EnemyAI ai = s.Enemies.CruuentSceneEnemys[0].GetComponent<EnemyAI>();
+        ai.GetComponent<EnemyDotBoom>().WhoHitMe = s.Enemies.CruuentSceneEnemys[1].gameObject;
+        Frames(1);
+        Assert.True(ai.IsStartEnmityContinueTime);
+        Frames(148);
+        Assert.True(ai.IsStartEnmityContinueTime);
+        Frames(2);
+        Assert.False(ai.IsStartEnmityContinueTime);
     }
 
     [Fact]

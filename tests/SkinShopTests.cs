@@ -124,15 +124,17 @@ public class SkinShopTests : World
         UI_RoleControl role = UI_RoleControl._UI_RoleControl;
         Assert.True(role.IsAutomaticRotate);
         role.PointerEnter();
+        float y = role.Player.localEulerAngles.y;
+        // 引擎每帧以宿主的事件调 OnGUI
         foreach (float x in new[] { 100f, 60f })
         {
             Host.SetEvent(new Event { type = EventType.MouseDrag, mousePosition = new Vector2(x, 0) });
-            s.Canvas.SendMessage("OnGUI");
+            Frames(1);
         }
-        Assert.Equal(20f, role.Player.localEulerAngles.y, 2);
+        Assert.Equal(y + 20f, role.Player.localEulerAngles.y, 2);
         role.PointerExit();
-        s.Canvas.SendMessage("OnGUI");
-        Assert.Equal(20.5f, role.Player.localEulerAngles.y, 2);
+        Frames(2);
+        Assert.Equal(y + 21f, role.Player.localEulerAngles.y, 2);
     }
 
     [Fact]

@@ -202,8 +202,3 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { LastPlayed = clip; }
     }
 }
-
-namespace UnityEngine.AI
-{
-    public class NavMeshAgent : Behaviour { }
-}

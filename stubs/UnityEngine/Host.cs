@@ -27,8 +27,9 @@ namespace UnityEngine
         static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>
-        /// One frame: Start for new components, FixedUpdate, Update, coroutines, due invokes,
-        /// LateUpdate, then the destroys due and a pending scene load.
+        /// One frame: Start for new components, FixedUpdate, Update, the enabled navigation agents'
+        /// moves, coroutines, due invokes, LateUpdate, OnGUI (with the host's event, else a
+        /// Repaint), then the destroys due and a pending scene load.
         /// </summary>
         public static void Step(float deltaTime = 0.02f)
         {
@@ -44,9 +45,15 @@ namespace UnityEngine
             }
             Each("FixedUpdate");
             Each("Update");
+            foreach (AI.NavMeshAgent a in objects.SelectMany(g => g.components).OfType<AI.NavMeshAgent>().ToList())
+            {
+                if (a.isActiveAndEnabled) a.Move(deltaTime);
+            }
             foreach (MonoBehaviour b in Behaviours()) b.RunCoroutines();
             foreach (MonoBehaviour b in Behaviours()) b.RunInvokes();
             Each("LateUpdate");
+            Event.current = Event.current ?? new Event { type = EventType.Repaint };
+            Each("OnGUI");
             var due = destroys.FindAll(d => d.due <= time + 1e-5);
             destroys.RemoveAll(d => d.due <= time + 1e-5);
             foreach (var d in due)
