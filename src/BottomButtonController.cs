@@ -200,6 +200,7 @@ public class BottomButtonController : MonoBehaviour
         Botton_Unlock_gold.SetActive(false);
         Botton_Use.SetActive(true);
         LoadPlayerModelAttribute._instace.UpdateAchievedSkinData(InitSkinButtonStruct._Instance.CurrentSelectPlayerButtonName, string.Empty);
+        DataManger.SaveCoinData();
     }
     /// <summary>
     /// 使用当前颜色

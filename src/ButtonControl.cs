@@ -18,6 +18,19 @@ public class ButtonControl : MonoBehaviour
     }
 
     /// <summary>
+    /// 大厅打开：显示四个属性的等级（先算皮肤加成）和消耗，选中的属性交给升级按钮
+    /// </summary>
+    void Start()
+    {
+        UIManager._UIManager.TempLevelUI();
+        foreach (string attribute in new[] { "Aggressivity", "Defenses", "Speed", "DropCoin" })
+        {
+            Gradedisplay(attribute);
+        }
+        upgradeTrigger.ReceiveMessenge(NowClickUpAttributeButtonName);
+    }
+
+    /// <summary>
     /// 从该等级升级需要的金币
     /// </summary>
     public int ConsumptionCoins(int level)

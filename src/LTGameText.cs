@@ -250,6 +250,7 @@ public class LTGameText : MonoBehaviour
         KillText_G_F.text = gGameOverPanel.KillStr;
         BonusText_F.text = gGameOverPanel.BonusStr;
         BonusText_V.text = gGameOverPanel.BonusStr;
+        ContinueText_V.text = gGameOverPanel.ContinueStr;
         ContinueText_F.text = gGameOverPanel.ContinueStr;
         FreeEnhance1Text.text = gGameOverPanel.FreeEnhance1Str;
         FreeEnhance2Text.text =  gGameOverPanel.FreeEnhance2Str;

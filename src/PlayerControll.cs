@@ -253,6 +253,8 @@ public class PlayerControll : MonoBehaviour
         // Skill dash: speed 10 for 0.2 s, then the slowdown in Update, a one-second pause, and the
         // snap back to 2.
         MoveSpeed = 10;
+        // Update locks the forward speed to MoveSpeed only once the start speed has reached it.
+        MoveSpeedStartChanged = MoveSpeed;
         Invoke("MoveSpeedSlowDown", 0.2f);
     }
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using GoogleMobileAds.Api;
 
 /// <summary>
 /// Hub between the game and its SDKs: routes rewarded video between Admob (network 2) and Facebook
@@ -35,7 +36,7 @@ public class SDKobj : MonoBehaviour
     {
         videoTag = tag;
         videoCallback = callback;
-        if (bAdmobVideoReady)
+        if (AdmobVideoLoaded())
         {
             ShowAdmobVideo();
         }
@@ -43,6 +44,12 @@ public class SDKobj : MonoBehaviour
         {
             UFacebookAds.instance.PlayVideoAds();
         }
+    }
+
+    //Admob的视频到期后重新加载无填充时不再可播
+    bool AdmobVideoLoaded()
+    {
+        return bAdmobVideoReady && RewardBasedVideoAd.Instance.IsLoaded();
     }
 
     void ShowAdmobVideo()
@@ -65,7 +72,7 @@ public class SDKobj : MonoBehaviour
     //Facebook前一组无填充
     public void FBNoTopVideoAds()
     {
-        if (bAdmobVideoReady)
+        if (AdmobVideoLoaded())
         {
             ShowAdmobVideo();
         }

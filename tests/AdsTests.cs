@@ -64,6 +64,14 @@ public class AdsTests : World
             Assert.Equal(1, PlayerPrefs.GetInt("ADSTotalCount"));
             Frames(1); // after a close unit 0 is requested again
             Assert.Equal(2, loads);
+            // the ad is dropped after its 1800 s and the reload finds no fill: Facebook answers
+            SDKContent.AdmobAds_Videoid = AdsScene.Ids(3);
+            Frames(1, 1800f);
+            Frames(2);
+            got.Clear();
+            SDKobj.instance.PlayVideoAds("ContinuedGains", (c, tag) => got.Add(c + tag));
+            Frames(6);
+            Assert.Equal(new[] { "2ContinuedGains" }, got);
         });
     }
 

@@ -93,7 +93,7 @@ public class LanguageTests : World
     [Fact]
     public void Job05_GameText()
     {
-        const string Keys = "ConfirmText 1106 UnlockText 1158 AttributeText 1157 UnlockBText 1161 UseText 1162 UsedText 1164 Music 1109 Sound 1110 NoAdsText 1121 NoAdsNotesText 1122 RestoreText 1120 GlodTimesText 1119 CommentText 1134 ExplainText1 1139 ExplainText2 1140 CommentsText 1134 CommentsButtonText 1135 PlayText 1117 KillText 1129 UpText 1118 FreeText 1153 PayUpText 1154 DobuleText 1124 KillText_G_V 1129 KillText_G_F 1129 BonusText_F 1130 BonusText_V 1130 ContinueText_F 1133 FreeEnhance1Text 1142 FreeEnhance2Text 1143 FreeEnhanceButtonText 1144 MoveTipsText 1145 DobuleBonusText 1131 RestartText_F 1141 RestartText_V 1141 AdLoadTipText1 1146 AdLoadTipText2 1147";
+        const string Keys = "ConfirmText 1106 UnlockText 1158 AttributeText 1157 UnlockBText 1161 UseText 1162 UsedText 1164 Music 1109 Sound 1110 NoAdsText 1121 NoAdsNotesText 1122 RestoreText 1120 GlodTimesText 1119 CommentText 1134 ExplainText1 1139 ExplainText2 1140 CommentsText 1134 CommentsButtonText 1135 PlayText 1117 KillText 1129 UpText 1118 FreeText 1153 PayUpText 1154 DobuleText 1124 KillText_G_V 1129 KillText_G_F 1129 BonusText_F 1130 BonusText_V 1130 ContinueText_V 1133 ContinueText_F 1133 FreeEnhance1Text 1142 FreeEnhance2Text 1143 FreeEnhanceButtonText 1144 MoveTipsText 1145 DobuleBonusText 1131 RestartText_F 1141 RestartText_V 1141 AdLoadTipText1 1146 AdLoadTipText2 1147";
         LTLocalization.ManualSetLanguage(SystemLanguage.Russian);
         LTGameText game = Labels("");
         Frames(1);

@@ -220,10 +220,15 @@ public class LevelTests : World
         PlayerControll pc = p.GetComponent<PlayerControll>();
         pc.OnPlaySkill();
         Assert.Equal(10f, pc.MoveSpeed);
-        Frames(20);
+        // 冲刺 0.2 s 内以 10 前进
+        float x = p.transform.position.x;
+        Frames(5);
+        Assert.Equal(10f, pc.MoveSpeedEndChanged);
+        Assert.Equal(x + 1f, p.transform.position.x, 1);
+        Frames(15);
         Assert.True(pc.MoveSpeed <= 0.8f);
         Frames(55);
-        Assert.Equal(2f, pc.MoveSpeed);
+        Assert.Equal((2f, 2f), (pc.MoveSpeed, pc.MoveSpeedEndChanged));
     }
 
     [Fact]

@@ -72,7 +72,6 @@ class LobbyScene
             Make<Text>("Coin_Text", item);
         }
         Upgrade = Make<UpgradeTrigger>("UpgradeButton");
-        Upgrade.name = "Aggressivity";
         Buttons.upgradeTrigger = Upgrade;
         Countdown = NewCountdown();
         go.SetActive(true);

@@ -100,19 +100,27 @@ public class LobbyTests : World
     [Fact]
     public void Job11_AttributeUpgrade()
     {
+        PlayerPrefs.SetString("LastSelectPlayerID", "Player_8");
         Save("250");
-        LobbyScene s = Open();
+        LoadTables();
+        ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Speed = 4;
+        LobbyScene s = new LobbyScene();
+        Frames(1);
+        // 大厅打开即显示（未点任何属性）：存档等级加皮肤加成 2，下次升级消耗
+        Assert.Equal(new[] { "Lv.6", "1.6K" }, s.Labels("Speed"));
+        Assert.Equal(new[] { "Lv.3", "100" }, s.Labels("DropCoin"));
+        Assert.Equal("Aggressivity", s.Upgrade.name);
         s.Buttons.ReceiveButtonControlMessage("Defenses");
-        Assert.Equal(new[] { "Lv.1", "100" }, s.Labels("Defenses"));
+        Assert.Equal(new[] { "Lv.3", "100" }, s.Labels("Defenses"));
         s.Upgrade.Upgrade();
         Assert.Equal(150, DataManger.coin);
         Assert.Equal("150", s.UI.CoinText.text);
-        Assert.Equal(new[] { "Lv.2", "400" }, s.Labels("Defenses"));
+        Assert.Equal(new[] { "Lv.4", "400" }, s.Labels("Defenses"));
         Assert.Equal(1, s.UI.UPEffect_Parent.childCount);
         // 看视频升级
         s.Upgrade.Pay_Upgrade_Button();
         Frames(1);
-        Assert.Equal(new[] { "Lv.3", "900" }, s.Labels("Defenses"));
+        Assert.Equal(new[] { "Lv.5", "900" }, s.Labels("Defenses"));
         Assert.Equal(150, DataManger.coin);
         Frames(201);
         Assert.Equal("150", PlayerPrefs.GetString("Coin"));

@@ -68,6 +68,9 @@ public class SkinShopTests : World
         Assert.True(s.On("Botton_Use"));
         Assert.False(s.On("Botton_Unlock_gold"));
         Assert.Contains("\"Player_2\"", Saved());
+        // 重启后读回：付出的金币与皮肤一起保存
+        DataManger.Load();
+        Assert.Equal(500, DataManger.coin);
         s.Bottom.UseCurrentSkin();
         Assert.Equal("Player_2", PlayerPrefs.GetString("LastSelectPlayerID"));
         Assert.Equal("Player_2", DataManger.CurrentSelectSkinID);
