@@ -79,7 +79,7 @@ public class BoomRotate : MonoBehaviour
     {
         //键值对 填写属性参数
         Hashtable param = new Hashtable();
-        param.Add("rotation", new Vector3(base.transform.GetChild(0).rotation.x, base.transform.GetChild(0).rotation.y, MaxOrginLeftRotate));
+        param.Add("rotation", new Vector3(base.transform.GetChild(0).localEulerAngles.x, base.transform.GetChild(0).localEulerAngles.y, MaxOrginLeftRotate));
         param.Add("time", .2f);
         param.Add("islocal", true);
         param.Add("easetype", iTween.EaseType.easeOutBounce);
@@ -92,7 +92,7 @@ public class BoomRotate : MonoBehaviour
     {
         //键值对 填写属性参数
         Hashtable param = new Hashtable();
-        param.Add("rotation", new Vector3(base.transform.GetChild(0).rotation.x, base.transform.GetChild(0).rotation.y, MaxOrginRightRotate));
+        param.Add("rotation", new Vector3(base.transform.GetChild(0).localEulerAngles.x, base.transform.GetChild(0).localEulerAngles.y, MaxOrginRightRotate));
         param.Add("time", .2f);
         param.Add("islocal", true);
         param.Add("easetype", iTween.EaseType.easeOutBounce);
@@ -109,11 +109,11 @@ public class BoomRotate : MonoBehaviour
         if (base.tag == "Player")
         {
             //角度是相反
-            param.Add("rotation", new Vector3(MaxOrginFowrdRotate, base.transform.GetChild(0).rotation.y, base.transform.GetChild(0).rotation.z));
+            param.Add("rotation", new Vector3(MaxOrginFowrdRotate, base.transform.GetChild(0).localEulerAngles.y, base.transform.GetChild(0).localEulerAngles.z));
         }
         else
         {
-            param.Add("rotation", new Vector3(MaxOrginBehindRotate, base.transform.GetChild(0).rotation.y, base.transform.GetChild(0).rotation.z));
+            param.Add("rotation", new Vector3(MaxOrginBehindRotate, base.transform.GetChild(0).localEulerAngles.y, base.transform.GetChild(0).localEulerAngles.z));
         }
         param.Add("time", .2f);
         param.Add("islocal", true);
@@ -127,7 +127,7 @@ public class BoomRotate : MonoBehaviour
     {
         //键值对 填写属性参数
         Hashtable param = new Hashtable();
-        param.Add("rotation", new Vector3(MaxOrginBehindRotate, base.transform.GetChild(0).rotation.y, base.transform.GetChild(0).rotation.z));
+        param.Add("rotation", new Vector3(MaxOrginBehindRotate, base.transform.GetChild(0).localEulerAngles.y, base.transform.GetChild(0).localEulerAngles.z));
         param.Add("time", .2f);
         param.Add("islocal", true);
         param.Add("easetype", iTween.EaseType.easeOutBounce);
@@ -141,7 +141,7 @@ public class BoomRotate : MonoBehaviour
     {
         //键值对 填写属性参数
         Hashtable param = new Hashtable();
-        param.Add("rotation", new Vector3(base.transform.GetChild(0).rotation.x, base.transform.GetChild(0).rotation.y, DefaultOrginLeftRotate));
+        param.Add("rotation", new Vector3(base.transform.GetChild(0).localEulerAngles.x, base.transform.GetChild(0).localEulerAngles.y, DefaultOrginLeftRotate));
         param.Add("time", .1f);
         param.Add("islocal", true);
         param.Add("easetype", iTween.EaseType.easeOutBounce);
@@ -152,7 +152,7 @@ public class BoomRotate : MonoBehaviour
     {
         //键值对 填写属性参数
         Hashtable param = new Hashtable();
-        param.Add("rotation", new Vector3(base.transform.GetChild(0).rotation.x, base.transform.GetChild(0).rotation.y, DefaultOrginRightRotate));
+        param.Add("rotation", new Vector3(base.transform.GetChild(0).localEulerAngles.x, base.transform.GetChild(0).localEulerAngles.y, DefaultOrginRightRotate));
         param.Add("time", .1f);
         param.Add("islocal", true);
         param.Add("easetype", iTween.EaseType.easeOutBounce);
@@ -164,7 +164,7 @@ public class BoomRotate : MonoBehaviour
     {
         //键值对 填写属性参数
         Hashtable param = new Hashtable();
-        param.Add("rotation", new Vector3(DefaultOrginBehindRotate, base.transform.GetChild(0).rotation.y, base.transform.GetChild(0).rotation.z));
+        param.Add("rotation", new Vector3(DefaultOrginBehindRotate, base.transform.GetChild(0).localEulerAngles.y, base.transform.GetChild(0).localEulerAngles.z));
         param.Add("time", .1f);
         param.Add("islocal", true);
         param.Add("easetype", iTween.EaseType.easeOutBounce);
@@ -175,7 +175,7 @@ public class BoomRotate : MonoBehaviour
     {
         //键值对 填写属性参数
         Hashtable param = new Hashtable();
-        param.Add("rotation", new Vector3(DefaultOrginFowrdRotate, base.transform.GetChild(0).rotation.y, base.transform.GetChild(0).rotation.z));
+        param.Add("rotation", new Vector3(DefaultOrginFowrdRotate, base.transform.GetChild(0).localEulerAngles.y, base.transform.GetChild(0).localEulerAngles.z));
         param.Add("time", .1f);
         param.Add("islocal", true);
         param.Add("easetype", iTween.EaseType.easeOutBounce);

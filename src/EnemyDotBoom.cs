@@ -278,7 +278,7 @@ public class EnemyDotBoom : MonoBehaviour
                     EffectSoundManager._EffectSoundManager.PlayOneEffectSound(EffectSoundType.EffectSound_SmallCollision);
                     IS_Playing = true;
                 }
-                if (!collision.collider.GetComponent<EnemyDotBoom>().IS_Playing)
+                if (!collision.collider.GetComponent<EnemyDotBoom>().IS_Playing && !IS_Playing)
                 {
                     EffectSoundManager._EffectSoundManager.PlayOneEffectSound(EffectSoundType.EffectSound_SmallCollision);
                     IS_Playing = true;

@@ -206,7 +206,7 @@ public class EnemyManager : MonoBehaviour
 
     void Update()
     {
-        if (LevelConfigures._LevelConfigures.PlayerMoveControl != true) return;
+        if (LevelConfigures._LevelConfigures == null || LevelConfigures._LevelConfigures.PlayerMoveControl != true) return;
         if (LevelConfigures._LevelConfigures != null && LevelConfigures._LevelConfigures.WhetherScale == 1)
         {
             timer += Time.deltaTime;

@@ -92,10 +92,13 @@ public class ScenceUIControl : MonoBehaviour
     void Update()
     {
 
+#if UNITY_EDITOR
+        //编辑器内调试：A 键直接胜利
         if (Input.GetKeyDown(KeyCode.A))
         {
             GameManager._GameManager.PlayerState = EPlayerState.EPS_Victory;
         }
+#endif
 
         if (GameManager._GameManager.PlayerState == EPlayerState.EPS_Defeated && this.is_Frist == true)
         {
@@ -702,7 +705,7 @@ public class ScenceUIControl : MonoBehaviour
                 //测试
                 Dictionary<string, string> k_Dictionary = new();
                 k_Dictionary.Add("CoinDropRate", ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Coin.ToString());
-                k_Dictionary.Add("Type", "Aggressivity");
+                k_Dictionary.Add("Type", "Coin");
                 SDKobj.instance.LogEvent("VideoAdsComplete", k_Dictionary);
 
             }

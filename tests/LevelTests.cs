@@ -1,5 +1,6 @@
 // Tests of the level jobs (18-23) and the rules they rest on.
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using GenerateChineseWords;
 using UnityEngine;
@@ -263,6 +264,11 @@ public class LevelTests : World
         p.SendMessage("OnTriggerEnter", water);
         Assert.True(s.Played("EffectSound_WaterSpot") && s.Played("EffectSound_PlayerDropInWater"));
         Assert.True(Exists("luoshui(Clone)"));
+        // 模型自身转了 90 度：摇晃后仍回到这个朝向
+        body.localRotation = Quaternion.Euler(0, 90, 0);
+        LevelScene.Hit(p, e);
+        Frames(25);
+        Assert.True(Vector3.Angle(Vector3.right, body.localRotation * Vector3.forward) < 0.5f);
     }
 
     // 玩家在原点撞前方一格的敌人：双方朝向定方向，攻防差定弹开速度
@@ -437,6 +443,19 @@ public class LevelTests : World
         s.Config.PlayerMoveControl = true;
         Frames(20, 0.05f);
         Assert.True(new Vector3(0.98f, 1, 0.98f) == s.Map.localScale);
+    }
+
+    // 没有 LevelConfigures 的场景里 EnemyManager 每帧不出错
+    [Fact]
+    public void EnemyManagerWithoutLevelConfigures()
+    {
+        new GameObject("EnemyManager").AddComponent<EnemyManager>();
+        TextWriter console = System.Console.Error;
+        StringWriter errors = new StringWriter();
+        System.Console.SetError(errors);
+        Frames(2);
+        System.Console.SetError(console);
+        Assert.Empty(errors.ToString());
     }
 
     [Fact]
