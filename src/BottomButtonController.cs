@@ -14,9 +14,12 @@ public class BottomButtonController : MonoBehaviour
     /// 解锁美术重写--目前使用美术方案底部提示是灰色按钮+当前解锁内容画面直接显示在模型上
     /// </summary>
     [SerializeField] GameObject Botton_Useing;
+    //金币足够时解锁按钮的原图
+    Sprite GoldEnoughButtonImage;
     void Awake()
     {
         _Instance = this;
+        GoldEnoughButtonImage = Botton_Unlock_gold.GetComponent<Button>().image.sprite;
     }
     void Start()
     {
@@ -124,6 +127,10 @@ public class BottomButtonController : MonoBehaviour
                         {
                             Botton_Unlock_gold.GetComponent<Button>().image.sprite = GoldNotEnoughButtonImage;
                         }
+                        else
+                        {
+                            Botton_Unlock_gold.GetComponent<Button>().image.sprite = GoldEnoughButtonImage;
+                        }
                         break;
                     }
                 }
@@ -156,7 +163,7 @@ public class BottomButtonController : MonoBehaviour
         ///  持久化记录的上次选中角色
         /// </summary>
         PlayerPrefs.SetString("LastSelectPlayerID", InitSkinButtonStruct._Instance.CurrentSelectPlayerButtonName);
-        PlayerPrefs.SetString("LastSelectPlayerColorID", DataManger.CurrentSelectColorID);
+        PlayerPrefs.SetString("LastSelectPlayerColorID", GetLastData._instance.LastColorID);
         DataManger.CurrentSelectColorID = GetLastData._instance.LastColorID;
         DataManger.CurrentSelectSkinID = InitSkinButtonStruct._Instance.CurrentSelectPlayerButtonName;
         InitSkinButtonStruct._Instance.ChangeUsedState(DataManger.CurrentSelectSkinID);

@@ -13,11 +13,11 @@ public class LanguageManager : MonoBehaviour
     }
     public void ChangeLanage()
     {
-        // All three Chinese variants map to index 9, ChineseTraditional, and every other device
-        // language maps to 0, English.
+        // Traditional Chinese maps to index 9, the other Chinese variants to 1 (Chinese), and every
+        // other device language to 0, English.
         if (Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified || Application.systemLanguage == SystemLanguage.ChineseTraditional)
         {
-            ChangeLanguage(9);
+            ChangeLanguage(Application.systemLanguage == SystemLanguage.ChineseTraditional ? 9 : 1);
         }
         else
         {

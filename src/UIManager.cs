@@ -139,10 +139,13 @@ public class UIManager : MonoBehaviour {
 
     private void Update()
     {
+#if UNITY_EDITOR
+        //编辑器内调试：A 键增加看广告次数
         if (Input.GetKeyDown(KeyCode.A))
         {
             DataManger.UpdateADSTotalCount();
         }
+#endif
     }
 
     public void DetectionIsHadNewUnlockSkin()
@@ -227,6 +230,7 @@ public class UIManager : MonoBehaviour {
             }
             PlayerPrefs.SetString("HintsNewSkin", TempStr);
             DataManger.HintsOfNewSkinField = TempStr;
+            FullUnlockCondition.Clear();
             CustomColorButton_O.GetComponent<Animator>().enabled = false;
         }
 

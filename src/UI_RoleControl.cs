@@ -52,6 +52,7 @@ public class UI_RoleControl : MonoBehaviour {
     public void PointerExit()
     {
         is_Rate = false;
+        touchFirst = Vector2.zero;
     }
 
     void OnGUI()
@@ -92,7 +93,7 @@ public class UI_RoleControl : MonoBehaviour {
                 touchSecond = Vector2.zero;
             }
         }
-        else if (IsAutomaticRotate)
+        else if (IsAutomaticRotate && Event.current.type == EventType.Repaint)   //每帧一次
         {
             Player.transform.Rotate(0, 0.5f, 0);
         }

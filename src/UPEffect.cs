@@ -6,6 +6,8 @@ public class UPEffect : MonoBehaviour
     float timer;
     void Start()
     {
+        //用自己的材质，不改共用的
+        GetComponent<Image>().material = new Material(GetComponent<Image>().material);
         Destroy(this.gameObject, 1f);
     }
 

@@ -92,6 +92,7 @@ public class UpgradeTrigger : MonoBehaviour {
             // 15 units left, four times size.
             UI_effect.transform.localPosition = new Vector3(-15, 0, 0);
             UI_effect.transform.localScale = new Vector3(4, 4, 4);
+            UI_effect.GetComponent<Image>().material = new Material(UI_effect.GetComponent<Image>().material);
             UI_effect.GetComponent<Image>().material.SetTexture("_Texture", AggressivityTexture);
             // This only refreshes the shown balance; this path spends nothing.
             UIManager._UIManager.CoinText.text = DataManger.UnitConversion(DataManger.coin);
@@ -116,6 +117,7 @@ public class UpgradeTrigger : MonoBehaviour {
             UI_effect.transform.SetParent(UIManager._UIManager.UPEffect_Parent);
             UI_effect.transform.localPosition = new Vector3(-15, 0, 0);
             UI_effect.transform.localScale = new Vector3(4, 4, 4);
+            UI_effect.GetComponent<Image>().material = new Material(UI_effect.GetComponent<Image>().material);
             UI_effect.GetComponent<Image>().material.SetTexture("_Texture", DefensesTexture);
 
             Dictionary<string, string> eventKey = new Dictionary<string, string>();
@@ -135,6 +137,7 @@ public class UpgradeTrigger : MonoBehaviour {
             UI_effect.transform.SetParent(UIManager._UIManager.UPEffect_Parent);
             UI_effect.transform.localPosition = new Vector3(-15, 0, 0);
             UI_effect.transform.localScale = new Vector3(4, 4, 4);
+            UI_effect.GetComponent<Image>().material = new Material(UI_effect.GetComponent<Image>().material);
             UI_effect.GetComponent<Image>().material.SetTexture("_Texture", SpeedTexture);
 
             Dictionary<string, string> eventKey = new Dictionary<string, string>();
@@ -154,6 +157,7 @@ public class UpgradeTrigger : MonoBehaviour {
             UI_effect.transform.SetParent(UIManager._UIManager.UPEffect_Parent);
             UI_effect.transform.localPosition = new Vector3(-15, 0, 0);
             UI_effect.transform.localScale = new Vector3(4, 4, 4);
+            UI_effect.GetComponent<Image>().material = new Material(UI_effect.GetComponent<Image>().material);
             UI_effect.GetComponent<Image>().material.SetTexture("_Texture", DropCoinTexture);
 
             Dictionary<string, string> eventKey = new Dictionary<string, string>();
@@ -203,6 +207,7 @@ public class UpgradeTrigger : MonoBehaviour {
                 UI_effect.transform.SetParent(UIManager._UIManager.UPEffect_Parent);
                 UI_effect.transform.localPosition = new Vector3(-15, 0, 0);
                 UI_effect.transform.localScale = new Vector3(4, 4, 4);
+                UI_effect.GetComponent<Image>().material = new Material(UI_effect.GetComponent<Image>().material);
                 UI_effect.GetComponent<Image>().material.SetTexture("_Texture", AggressivityTexture);
                 // The balance is refreshed after the charge so the label shows the reduced amount.
                 UIManager._UIManager.CoinText.text = DataManger.UnitConversion(DataManger.coin);
@@ -231,6 +236,7 @@ public class UpgradeTrigger : MonoBehaviour {
                 UI_effect.transform.SetParent(UIManager._UIManager.UPEffect_Parent);
                 UI_effect.transform.localPosition = new Vector3(-15, 0, 0);
                 UI_effect.transform.localScale = new Vector3(4, 4, 4);
+                UI_effect.GetComponent<Image>().material = new Material(UI_effect.GetComponent<Image>().material);
                 UI_effect.GetComponent<Image>().material.SetTexture("_Texture", DefensesTexture);
 
                 Dictionary<string, string> eventKey = new Dictionary<string, string>();
@@ -256,6 +262,7 @@ public class UpgradeTrigger : MonoBehaviour {
                 UI_effect.transform.SetParent(UIManager._UIManager.UPEffect_Parent);
                 UI_effect.transform.localPosition = new Vector3(-15, 0, 0);
                 UI_effect.transform.localScale = new Vector3(4, 4, 4);
+                UI_effect.GetComponent<Image>().material = new Material(UI_effect.GetComponent<Image>().material);
                 UI_effect.GetComponent<Image>().material.SetTexture("_Texture", SpeedTexture);
 
                 Dictionary<string, string> eventKey = new Dictionary<string, string>();
@@ -281,6 +288,7 @@ public class UpgradeTrigger : MonoBehaviour {
                 UI_effect.transform.SetParent(UIManager._UIManager.UPEffect_Parent);
                 UI_effect.transform.localPosition = new Vector3(-15, 0, 0);
                 UI_effect.transform.localScale = new Vector3(4, 4, 4);
+                UI_effect.GetComponent<Image>().material = new Material(UI_effect.GetComponent<Image>().material);
                 UI_effect.GetComponent<Image>().material.SetTexture("_Texture", DropCoinTexture);
 
                 Dictionary<string, string> eventKey = new Dictionary<string, string>();

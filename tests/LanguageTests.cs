@@ -41,6 +41,10 @@ public class LanguageTests : World
         Frames(72);
         Assert.Equal(2, PlayerPrefs.GetInt("LanguageIndex"));
         Frames(3);
+        Assert.Equal(1, PlayerPrefs.GetInt("LanguageIndex"));
+        Assert.Equal("Chinese", Lang());
+        Application.systemLanguage = SystemLanguage.ChineseTraditional;
+        Add<LanguageManager>().ChangeLanage();
         Assert.Equal(9, PlayerPrefs.GetInt("LanguageIndex"));
         Assert.Equal("ChineseTraditional", Lang());
         loc.ChangeLanguage();

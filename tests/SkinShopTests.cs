@@ -71,7 +71,13 @@ public class SkinShopTests : World
         // 重启后读回：付出的金币与皮肤一起保存
         DataManger.Load();
         Assert.Equal(500, DataManger.coin);
+        // 先在颜色页选 Color3 再使用皮肤：存下的是使用的颜色
+        s.Tabs.OnclickChangeColorButton();
+        s.Col("Color3").OnColorButtonBeenClick();
+        s.Tabs.OnclickChangeSkinButton();
         s.Bottom.UseCurrentSkin();
+        Assert.Equal("Color3", DataManger.CurrentSelectColorID);
+        Assert.Equal("Color3", PlayerPrefs.GetString("LastSelectPlayerColorID"));
         Assert.Equal("Player_2", PlayerPrefs.GetString("LastSelectPlayerID"));
         Assert.Equal("Player_2", DataManger.CurrentSelectSkinID);
         Assert.True(s.On("Skins/Player_2/使用中") && s.On("Botton_Useing"));
@@ -177,14 +183,22 @@ public class SkinShopTests : World
     public void Rule_UnlockRefusedWhenCoinsShort()
     {
         DataManger.coin = 1999;
-        SkinShopScene s = Open();
+        LoadTables();
+        SkinShopScene s = new SkinShopScene();
+        Image gold = s.Panel.transform.Find("Botton_Unlock_gold").GetComponent<Image>();
+        gold.sprite = new Sprite { name = "UnlockGold" };
+        s.UI.CustomColorButton_O.onClick.Invoke();
         s.Skin("Player_2").OnBeOnclick();
-        Assert.Equal("GoldNotEnoughButtonImage", s.Panel.transform.Find("Botton_Unlock_gold").GetComponent<Image>().sprite.name);
+        Assert.Equal("GoldNotEnoughButtonImage", gold.sprite.name);
         s.Bottom.UnlockSkin();
         Assert.Equal(1999, DataManger.coin);
         Assert.Equal(0, s.Skin("Player_2").CurrentIsUnlock);
         Assert.True(s.On("Botton_Unlock_gold"));
         Assert.DoesNotContain("Player_2", Saved());
+        // 金币够了：按钮换回原图
+        DataManger.coin = 2000;
+        s.Skin("Player_2").OnBeOnclick();
+        Assert.Equal("UnlockGold", gold.sprite.name);
     }
 
     [Fact]
