@@ -54,7 +54,7 @@ public class CreatTextDataFile : MonoBehaviour
     /// </summary>
     void CreatText(string attack, string defend, string speed, string Repelstr)
     {
-        FileStream fs = new FileStream(Application.dataPath + "/StreamingAssets/test.txt", FileMode.OpenOrCreate);
+        FileStream fs = new FileStream(Application.dataPath + "/StreamingAssets/test.txt", FileMode.Create);
         StreamWriter sw = new StreamWriter(fs);
         //开始写入
         sw.Write(attack + "-");
@@ -72,7 +72,7 @@ public class CreatTextDataFile : MonoBehaviour
     //创建一个决定排斥力地图行为的文本  攻击力 15级  防御 15 级 r = 800 + 2（攻击力-防御力）
     void CreatnewText()
     {
-        FileStream fs = new FileStream(Application.dataPath + "/StreamingAssets/distance.txt", FileMode.OpenOrCreate);
+        FileStream fs = new FileStream(Application.dataPath + "/StreamingAssets/distance.txt", FileMode.Create);
         StreamWriter sw = new StreamWriter(fs);
         //计算全部排斥域
         for (int attackgrade = 2; attackgrade < 17; attackgrade++)

@@ -76,8 +76,8 @@ public enum EffectSoundType
     EffectSound_PlayerDropInWater//玩家落水
 }
 /// <summary>
-/// Plays effect clips by EffectSoundType. Each call uses a short-lived AudioSource added to this
-/// object.
+/// Plays effect clips by EffectSoundType. Each call uses an AudioSource added to this object,
+/// short-lived unless the sound loops.
 /// </summary>
 public class EffectSoundManager : MonoBehaviour {
     //特效音频组件  第一组特效音乐控制专用
@@ -121,6 +121,13 @@ public class EffectSoundManager : MonoBehaviour {
         audioSource.loop = is_Loop;
         audioSource.volume = DataManger.EffectVolume;
         // A type with no entry in the list throws KeyNotFoundException here.
+        if (is_Loop)
+        {
+            //循环的音效一直播放，不移除
+            audioSource.clip = EffectSoundDic[SoundType].audioClip;
+            audioSource.Play();
+            return;
+        }
         audioSource.PlayOneShot(EffectSoundDic[SoundType].audioClip);
         // Removes the source once the clip's length in seconds has passed.
         Destroy(audioSource, EffectSoundDic[SoundType].audioClip.length);

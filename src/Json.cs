@@ -42,11 +42,11 @@ public class Json
         {
             if (systemPath.Equals(string.Empty))
             {
-                path = Application.streamingAssetsPath + FileName;
+                path = Application.streamingAssetsPath + "/" + FileName;
             }
             else
             {
-                path = "file://" + systemPath + FileName;
+                path = "file://" + systemPath + "/" + FileName;
             }
 
             Debug.Log(path);

@@ -133,6 +133,7 @@ public class LoadPlayerModelAttribute : MonoBehaviour
             else
             {
                 Debug.Log("皮肤数据文件内无数据");
+                Ak.Close();
                 return null;
             }
         }
@@ -148,6 +149,7 @@ public class LoadPlayerModelAttribute : MonoBehaviour
             else
             {
                 Debug.Log("皮肤数据文件内无数据");
+                Ak.Close();
                 return null;
             }
         }

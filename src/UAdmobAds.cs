@@ -34,7 +34,8 @@ public class UAdmobAds : MonoBehaviour
 	private bool bShowSuccess = false;
 
     /// <summary>
-    /// Close handling is queued here and drained in Update, so it runs on Unity's main thread.
+    /// Load, failure and close handling is queued here and drained in Update, so it runs on Unity's
+    /// main thread. The SDK's thread and Update take turns on it under a lock.
     /// </summary>
     private Queue<Action> callbackQueue = new Queue<Action>();
 
@@ -70,8 +71,8 @@ public class UAdmobAds : MonoBehaviour
 
     void LoadVideoAdsRule()
     {
-        // While nothing is loaded, each index is requested once. LastVideoAdsIndex keeps the same
-        // index from being re-requested every frame.
+        // While nothing is loaded, each index is requested once until its load fails.
+        // LastVideoAdsIndex keeps the same index from being re-requested every frame.
         if (!bVideoLoad)
         {
             if(LastVideoAdsIndex != VideoLoadIndex)
@@ -125,7 +126,9 @@ public class UAdmobAds : MonoBehaviour
     void VideoAdsFailedToLoad()
     {
         RequestVideoAdsTimes = NoneTime;
-        // Moving the index past LastVideoAdsIndex makes the next Update request the next unit.
+        // With LastVideoAdsIndex at -1 the next Update requests the next unit, or the same one
+        // again when only one is configured.
+        LastVideoAdsIndex = -1;
         SafeIndexLoop();
     }
 
@@ -215,20 +218,20 @@ public class UAdmobAds : MonoBehaviour
 	public void HandleRewardBasedVideoLoaded(object sender, EventArgs args)
 	{
 		print ("Admob VideoAdsLoaded : index = " + VideoLoadIndex);
-		AdVideoAdsReady ();
+		lock (callbackQueue) callbackQueue.Enqueue(() => AdVideoAdsReady());
     }
 
 	public void HandleRewardBasedVideoFailedToLoad(object sender, GoogleMobileAds.Api.AdFailedToLoadEventArgs args)
 	{
 		print ("Admob VideoFailedToLoad : index = " + VideoLoadIndex);
-		VideoAdsFailedToLoad ();
+		lock (callbackQueue) callbackQueue.Enqueue(() => VideoAdsFailedToLoad());
 	}
 
 	public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
 	{
 		print("Admob VideoAdsClosed : Index = " + VideoLoadIndex +"\n bShowSuccess = "+bShowSuccess);
         // The close event only queues the work, and Update runs it later.
-        callbackQueue.Enqueue(() => RewardBasedVideoClosed());
+        lock (callbackQueue) callbackQueue.Enqueue(() => RewardBasedVideoClosed());
 	}
         
 	public void HandleRewardBasedVideoRewarded(object sender, Reward args)
@@ -246,9 +249,12 @@ public class UAdmobAds : MonoBehaviour
             LoadVideoAdsRule();
         }
 
-        while (callbackQueue.Count > 0)
+        lock (callbackQueue)
         {
-            callbackQueue.Dequeue()();
+            while (callbackQueue.Count > 0)
+            {
+                callbackQueue.Dequeue()();
+            }
         }
     }
     #endregion

@@ -164,12 +164,10 @@ public class UFacebookAds : MonoBehaviour {
     public void LoadRewardedVideo(string Adsid)
 		{
         statusLabel = "Loading rewardedVideo ad...";
-        rewardedVideoAd = new RewardedVideoAd(Adsid);
-
         RewardData rewardData = new RewardData();
         rewardData.UserId = "USER_ID";
         rewardData.Currency = "REWARD_ID";
-        RewardedVideoAd rewardedVideoAdWithData = new RewardedVideoAd(Adsid, rewardData);
+        rewardedVideoAd = new RewardedVideoAd(Adsid, rewardData);
 
         rewardedVideoAd.Register( this.gameObject);
 

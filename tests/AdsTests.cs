@@ -75,6 +75,26 @@ public class AdsTests : World
         });
     }
 
+    // 唯一的广告位第一次无填充：之后再请求它；SDK 线程送来的加载完成到主线程的 Update 才处理
+    [Fact]
+    public void AdmobOneUnitRetried_SdkThreadLoadWaitsForUpdate()
+    {
+        int loads = 0;
+        RewardBasedVideoAd.Instance.OnAdLoaded += (s, e) => loads++;
+        AdsScene.WithIds(AdsScene.Ids(1), null, null, () =>
+        {
+            AdsScene.Sdk();
+            Frames(1);
+            Assert.Equal(18f, UAdmobAds.instance.GroupLoadTimes);
+            System.Threading.Tasks.Task.Run(() => UAdmobAds.instance.HandleRewardBasedVideoLoaded(null, EventArgs.Empty)).Wait();
+            Assert.Equal(18f, UAdmobAds.instance.GroupLoadTimes);
+            SDKContent.AdmobAds_Videoid = new[] { "x" };
+            Frames(1);
+            Assert.Equal(1, loads);
+            Assert.Equal(-1000f, UAdmobAds.instance.GroupLoadTimes);
+        });
+    }
+
     [Fact]
     public void Job28_Interstitial()
     {

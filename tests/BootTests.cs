@@ -62,32 +62,31 @@ public class BootTests : World
         Assert.Equal(5, ReadLevelLoadData.gLevelData.gLevelData.Count);
     }
 
-    // Android 的文件名要带开头的 "/"；找不到文件时 iPhone 抛异常，其余给空串
+    // 找不到文件时 iPhone 抛异常，其余给空串
     [Theory]
-    [InlineData(RuntimePlatform.WindowsPlayer, "")]
-    [InlineData(RuntimePlatform.Android, "/")]
-    [InlineData(RuntimePlatform.IPhonePlayer, "")]
-    public void Job02_JsonReadFile(RuntimePlatform platform, string slash)
+    [InlineData(RuntimePlatform.WindowsPlayer)]
+    [InlineData(RuntimePlatform.Android)]
+    [InlineData(RuntimePlatform.IPhonePlayer)]
+    public void Job02_JsonReadFile(RuntimePlatform platform)
     {
         Application.platform = platform;
         string dir = Application.persistentDataPath;
         File.WriteAllText(dir + "/a.json", "{\"a\":1}");
-        Assert.Equal(File.ReadAllText(Application.streamingAssetsPath + "/Json/AILevel.json"), Json.ReadFile(slash + "Json/AILevel.json"));
-        Assert.Equal("{\"a\":1}", Json.ReadFile(slash + "a.json", dir));
+        Assert.Equal(File.ReadAllText(Application.streamingAssetsPath + "/Json/AILevel.json"), Json.ReadFile("Json/AILevel.json"));
+        Assert.Equal("{\"a\":1}", Json.ReadFile("a.json", dir));
         if (platform == RuntimePlatform.IPhonePlayer)
         {
             Assert.Throws<FileNotFoundException>(() => Json.ReadFile("b.json", dir));
         }
         else
         {
-            Assert.Equal("", Json.ReadFile(slash + "b.json", dir));
+            Assert.Equal("", Json.ReadFile("b.json", dir));
         }
     }
 
     [Fact]
-    public void ReadFile_AndroidWithoutSlash_AndUnlistedPlatform_GiveEmpty()
+    public void ReadFile_UnlistedPlatform_GivesEmpty()
     {
-        Assert.Equal("", Json.ReadFile("Json/AILevel.json"));
         Application.platform = RuntimePlatform.OSXPlayer;
         Assert.Equal("", Json.ReadFile("Json/AILevel.json"));
     }

@@ -15,13 +15,18 @@ public class SoundTests : SettlementScene
         int before = sounds.GetComponents<AudioSource>().Length;
         foreach (EffectSoundType type in Enum.GetValues(typeof(EffectSoundType)))
         {
-            EffectSoundManager._EffectSoundManager.PlayOneEffectSound(type, true);
+            EffectSoundManager._EffectSoundManager.PlayOneEffectSound(type);
         }
         AudioSource[] played = sounds.GetComponents<AudioSource>().Skip(before).ToArray();
         Assert.Equal(Enum.GetNames(typeof(EffectSoundType)), played.Select(a => a.LastPlayed.name));
-        Assert.All(played, a => Assert.True(a.volume == 0.4f && a.loop));
+        Assert.All(played, a => Assert.True(a.volume == 0.4f && !a.loop));
+        // 循环的音效一直在放
+        EffectSoundManager._EffectSoundManager.PlayOneEffectSound(EffectSoundType.EffectSound_Surprised, true);
         Frames(60);
-        Assert.Empty(sounds.GetComponents<AudioSource>());
+        AudioSource loop = Assert.Single(sounds.GetComponents<AudioSource>());
+        Assert.True(loop.loop && loop.isPlaying && loop.clip.name == "EffectSound_Surprised" && loop.volume == 0.4f);
+        UnityEngine.Object.Destroy(loop);
+        Frames(1);
 
         AudioSource source = Canvas.GetComponent<AudioSource>();
         Canvas.SendMessage("CountDown_Music1");
