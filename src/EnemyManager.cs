@@ -235,9 +235,10 @@ public class EnemyManager : MonoBehaviour
         {
             //角色对象
             GameObject PlayerObjectTrans = GameObject.FindGameObjectWithTag("Player");//找寻角色
-            // Victory is applied once: repeat calls return while the state is already victory, and
-            // nothing happens without a Player-tagged object.
-            if (PlayerObjectTrans == null || GameManager._GameManager.PlayerState == EPlayerState.EPS_Victory)
+            // Victory is applied once and only while the round is in play: repeat calls, or a last
+            // removal after the player has lost, return, and nothing happens without a
+            // Player-tagged object.
+            if (PlayerObjectTrans == null || GameManager._GameManager.PlayerState != EPlayerState.EPS_Gaming)
             {
                 return;
             }

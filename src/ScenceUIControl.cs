@@ -226,6 +226,7 @@ public class ScenceUIControl : MonoBehaviour
             DataManger.Repeated_defeats++;          //连续失败次数
             DataManger.Repeated_victorys = 0;           //将连续获胜次数变为0
         }
+        DataManger.SaveWarInformation();//保存战斗数据
 
         
 

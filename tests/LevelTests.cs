@@ -335,6 +335,17 @@ public class LevelTests : World
         Assert.Equal(7 - knocked, s.Enemies.CruuentSceneEnemys.Count);
         Assert.Equal(knocked == 7, s.Player.transform.Find("MeshAnimController/mesh/Winner").gameObject.activeSelf);
         Assert.Equal(knocked == 7 ? 7 : 0, PlayerPrefs.GetInt("Frag"));
+        // 玩家先掉下，最后一个敌人的击退随后停在场外：仍是失败
+        if (knocked == 6)
+        {
+            Transform last = s.Enemies.CruuentSceneEnemys[0];
+            last.position = Vector3.down * 3;
+            last.GetComponent<Rigidbody>().velocity = Vector3.zero;
+            Frames(1);
+            Assert.True(last == null);
+            Assert.Equal(EPlayerState.EPS_Defeated, GameManager._GameManager.PlayerState);
+            Assert.Equal(0, PlayerPrefs.GetInt("Frag"));
+        }
     }
 
     static float Toward(Transform who, Vector3 from, Vector3 to)

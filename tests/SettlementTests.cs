@@ -68,6 +68,7 @@ public class SettlementTests : SettlementScene
         Assert.Equal("100", Text(Defeated, "金币数量显示/金币数量显示_Text"));
         Assert.Equal("09", FaceName);
         Assert.Equal(1, DataManger.Repeated_defeats);
+        Assert.Equal(1, PlayerPrefs.GetInt("Repeated_defeats"));
         Assert.True(On(Defeated, "广告随机按钮/0"));
         Assert.Equal("Attack", Text(Defeated, "广告随机按钮/0/按钮描述_Text"));
         Ui.Upgrade("Aggressivity");
