@@ -25,7 +25,7 @@ public class AdmobInterstitial : MonoBehaviour {
         // fires.
         for (int i = 0; i < AdsList.Count; i++)
         {
-            Debug.Log(" ShowInterstitial index =  " + i + "| isload = " + (AdsList[i].isLoad));
+            Debug.Log(" ShowInterstitial index =  " + i + "| isload = " + AdsList[i].isLoad);
             if (AdsList[i].isLoad)
             {
                 AdsList[i].ShowInterstitial(ShowCallBack);

@@ -89,7 +89,7 @@ public class CreatTextDataFile : MonoBehaviour
                 RepelDistanceStr = RepelDistanceStr + RepelDistance + "—";
             }
             //检查数据差值
-            Debug.Log((attack - defend));
+            Debug.Log(attack - defend);
             //防御值清空
             defend = 10;
             //文件流写入战斗力数据 当前行数据

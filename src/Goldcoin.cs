@@ -75,13 +75,13 @@ public class Goldcoin : MonoBehaviour
             switch (goldSize)
             {
                 case 0:
-                    jinbishanshan = Instantiate(ParticleManager.instance.jinbishanshansmall, particlePos, Quaternion.identity) as GameObject;
+                    jinbishanshan = Instantiate(ParticleManager.instance.jinbishanshansmall, particlePos, Quaternion.identity);
                     break;
                 case 1:
-                    jinbishanshan = Instantiate(ParticleManager.instance.jinbishanshanIn, particlePos, Quaternion.identity) as GameObject;
+                    jinbishanshan = Instantiate(ParticleManager.instance.jinbishanshanIn, particlePos, Quaternion.identity);
                     break;
                 case 2:
-                    jinbishanshan = Instantiate(ParticleManager.instance.jinbishanshanBig, particlePos, Quaternion.identity) as GameObject;
+                    jinbishanshan = Instantiate(ParticleManager.instance.jinbishanshanBig, particlePos, Quaternion.identity);
                     break;
                 default:
                     break;

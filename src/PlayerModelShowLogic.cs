@@ -65,9 +65,9 @@ public class PlayerModelShowLogic : MonoBehaviour
         }
         transform.Find(ModelID).gameObject.SetActive(true);
         UI_RoleControl._UI_RoleControl.Player = transform.Find(ModelID);
-        UI_RoleControl._UI_RoleControl.Player_ColorObj = transform.Find(ModelID).gameObject.gameObject;
-        DataManger.CurrentSelectPlayer = transform.Find(ModelID).gameObject.gameObject;
-        CurrentSelectSkinModel = transform.Find(ModelID).gameObject.gameObject;
+        UI_RoleControl._UI_RoleControl.Player_ColorObj = transform.Find(ModelID).gameObject;
+        DataManger.CurrentSelectPlayer = transform.Find(ModelID).gameObject;
+        CurrentSelectSkinModel = transform.Find(ModelID).gameObject;
         ///修改到对应的颜色
         if (ModelID == "Player_1")
         {
@@ -100,9 +100,9 @@ public class PlayerModelShowLogic : MonoBehaviour
         }
         transform.Find(ModelID).gameObject.SetActive(true);
         UI_RoleControl._UI_RoleControl.Player = transform.Find(ModelID);
-        UI_RoleControl._UI_RoleControl.Player_ColorObj = transform.Find(ModelID).gameObject.gameObject;
-        DataManger.CurrentSelectPlayer = transform.Find(ModelID).gameObject.gameObject;
-        CurrentSelectSkinModel = transform.Find(ModelID).gameObject.gameObject;
+        UI_RoleControl._UI_RoleControl.Player_ColorObj = transform.Find(ModelID).gameObject;
+        DataManger.CurrentSelectPlayer = transform.Find(ModelID).gameObject;
+        CurrentSelectSkinModel = transform.Find(ModelID).gameObject;
         ///修改到对应的颜色
         if (ModelID == "Player_1")
         {
@@ -130,7 +130,7 @@ public class PlayerModelShowLogic : MonoBehaviour
     /// <param name="ColorID"></param>
     public void ChangeSkinColor(string ModelID, string ColorID)
     {
-        CurrentSelectSkinModel = transform.Find(ModelID).gameObject.gameObject;
+        CurrentSelectSkinModel = transform.Find(ModelID).gameObject;
         ///修改到对应的颜色
         if (ModelID == "Player_1")
         {
@@ -164,9 +164,9 @@ public class PlayerModelShowLogic : MonoBehaviour
         }
         transform.Find(ModelID).gameObject.SetActive(true);
         UI_RoleControl._UI_RoleControl.Player = transform.Find(ModelID);
-        UI_RoleControl._UI_RoleControl.Player_ColorObj = transform.Find(ModelID).gameObject.gameObject;
-        DataManger.CurrentSelectPlayer = transform.Find(ModelID).gameObject.gameObject;
-        CurrentSelectSkinModel = transform.Find(ModelID).gameObject.gameObject;
+        UI_RoleControl._UI_RoleControl.Player_ColorObj = transform.Find(ModelID).gameObject;
+        DataManger.CurrentSelectPlayer = transform.Find(ModelID).gameObject;
+        CurrentSelectSkinModel = transform.Find(ModelID).gameObject;
         ///修改到对应的颜色
         if (ModelID == "Player_1")
         {

@@ -371,21 +371,21 @@ public class ScenceUIControl : MonoBehaviour
     /// </summary>
     public void PlayerModelControl(bool is_Victory)
     {
-        if ((Player_Model).name == "Player_1")
+        if (Player_Model.name == "Player_1")
         {
             if (is_Victory == true)
             {
-                ReplacementSkin._ReplacementSkin.ReplacementFace((Player_Model.transform.Find("MeshAnimController").Find("mesh")).gameObject, 3, 10);
+                ReplacementSkin._ReplacementSkin.ReplacementFace(Player_Model.transform.Find("MeshAnimController").Find("mesh").gameObject, 3, 10);
             }
             else
             {
                 if (LevelConfigures._LevelConfigures.SpecialMode == 1)
                 {
-                    ReplacementSkin._ReplacementSkin.ReplacementFace((Player_Model.transform.Find("MeshAnimController").Find("mesh")).gameObject, 3, 10);
+                    ReplacementSkin._ReplacementSkin.ReplacementFace(Player_Model.transform.Find("MeshAnimController").Find("mesh").gameObject, 3, 10);
                 }
                 else
                 {
-                    ReplacementSkin._ReplacementSkin.ReplacementFace((Player_Model.transform.Find("MeshAnimController").Find("mesh")).gameObject, 3, 9);
+                    ReplacementSkin._ReplacementSkin.ReplacementFace(Player_Model.transform.Find("MeshAnimController").Find("mesh").gameObject, 3, 9);
                 }
                 
             }
@@ -399,9 +399,9 @@ public class ScenceUIControl : MonoBehaviour
     {
         SDKobj.instance.PostScore(DataManger.Frag);
         EffectSoundManager._EffectSoundManager.PlayOneEffectSound(EffectSoundType.EffectSound_GeneralButton, false);
-        if ((Player_Model).name == "Player_1")
+        if (Player_Model.name == "Player_1")
         {
-            ReplacementSkin._ReplacementSkin.ReplacementFace((Player_Model.transform.Find("MeshAnimController").Find("mesh")).gameObject, 3, ReadColor.RandomFaceIndex);
+            ReplacementSkin._ReplacementSkin.ReplacementFace(Player_Model.transform.Find("MeshAnimController").Find("mesh").gameObject, 3, ReadColor.RandomFaceIndex);
         }
         GetComponent<Animator>().Play("Continue", 0, 0f);
         Player_Image.SetActive(true);

@@ -516,7 +516,7 @@ public class UIManager : MonoBehaviour {
         for (int i = 0; i < Number; i++)
         {
 
-            GameObject RoleObjStart = Instantiate(Start1) as GameObject;
+            GameObject RoleObjStart = Instantiate(Start1);
             RoleObjStart.transform.SetParent(Start_Parent);
             RoleObjStart.transform.localScale = Vector3.one;
             RoleObjStart.transform.localPosition = new Vector3(0, 0, 0);
