@@ -4,7 +4,6 @@ using UnityEngine.SceneManagement;
 
 public class AsyncLoading : MonoBehaviour {
     AsyncOperation async;
-    int progress = 0;
 	void Start () { 
         StartCoroutine(loadScene());
         // The coroutine runs synchronously up to its first yield, so async is already assigned
@@ -12,7 +11,7 @@ public class AsyncLoading : MonoBehaviour {
         async.allowSceneActivation = false; //禁止跳转。从而手动跳转
     }
 	void Update () {
-        progress = (int)(async.progress * 100);
+        int progress = (int)(async.progress * 100);
         Debug.LogError(progress);
         // While activation is held back, progress stops at 0.9. So 80 is reached, but 100 is not
         // until activation.

@@ -16,7 +16,6 @@ public class CloneEnemyName : MonoBehaviour
     //目标物体的位置
     public Transform Trage;
 
-    private GameObject Name;
     private GameObject M_Name;
 
     void Start()
@@ -26,13 +25,12 @@ public class CloneEnemyName : MonoBehaviour
 
     protected void CreateUI()
     {
-        Name = name;
-        if (Name == null)
+        if (name == null)
         {
             return;
         }
 
-        M_Name = GameObject.Instantiate(Name);
+        M_Name = GameObject.Instantiate(name);
         M_Name.SetActive(true);
         M_Name.transform.SetParent(name_parent);
         M_Name.transform.localPosition = new Vector3(Trage.position.x, Trage.position.y, Trage.position.z);

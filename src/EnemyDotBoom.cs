@@ -80,7 +80,6 @@ public class EnemyDotBoom : MonoBehaviour
             if (collision.collider.GetComponent<EnemyDotBoom>().IsInstanceParticle == false)
             {
                 ContactPoint contact = collision.contacts[0];
-                Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
                 Vector3 position = contact.point;
 
                 GameObject a = Instantiate(ParticleManager.instance.CurrentSceneBoomParticle, position, Quaternion.identity);
@@ -274,11 +273,6 @@ public class EnemyDotBoom : MonoBehaviour
                 this_Animator.Play("身体碰撞动画", 0, 0f);
                 //播放冲撞声音
                 if (!collision.collider.GetComponent<EnemyDotBoom>().IS_Playing)
-                {
-                    EffectSoundManager._EffectSoundManager.PlayOneEffectSound(EffectSoundType.EffectSound_SmallCollision);
-                    IS_Playing = true;
-                }
-                if (!collision.collider.GetComponent<EnemyDotBoom>().IS_Playing && !IS_Playing)
                 {
                     EffectSoundManager._EffectSoundManager.PlayOneEffectSound(EffectSoundType.EffectSound_SmallCollision);
                     IS_Playing = true;

@@ -33,7 +33,6 @@ public class EnemyManager : MonoBehaviour
     /// 是否是特殊模式
     /// </summary>
     private bool is_SpecialMode;
-    private int Skin_Index = 0;
     public void OnEnable()
     {
 
@@ -270,20 +269,20 @@ public class EnemyManager : MonoBehaviour
         // ReadMaterial, give 0.
         if (ReadMaterial._ReadMaterial != null)
         {
-            Skin_Index = 0;
+            int skinIndex = 0;
             switch (ID)
             {
                 case 1:
-                    Skin_Index = Random.Range(0, ReadMaterial._ReadMaterial.Body_P.Length);
+                    skinIndex = Random.Range(0, ReadMaterial._ReadMaterial.Body_P.Length);
                     break;
                 case 2:
-                    Skin_Index = Random.Range(0, ReadMaterial._ReadMaterial.FaceColor_P.Length);
+                    skinIndex = Random.Range(0, ReadMaterial._ReadMaterial.FaceColor_P.Length);
                     break;
                 case 3:
-                    Skin_Index = 1;
+                    skinIndex = 1;
                     break;
             }
-            return Skin_Index;
+            return skinIndex;
 
         }
         else

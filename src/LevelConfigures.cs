@@ -34,7 +34,6 @@ public class LevelConfigures : MonoBehaviour
     private LevelConfigure m_Levels;
 
     public Image StartPlayMask;
-    float tempValue;
 
     public Animator CanvasAnimator;
 
@@ -45,16 +44,16 @@ public class LevelConfigures : MonoBehaviour
         _LevelConfigures = this;
         // The tween runs from the material's current _MaskValue to 1 over 1.45 s. ignoretimescale
         // keeps it moving even when timeScale is 0.
-        tempValue = StartPlayMask.material.GetFloat("_MaskValue");
+        float maskValue = StartPlayMask.material.GetFloat("_MaskValue");
         EffectSoundManager._EffectSoundManager.PlayOneEffectSound(EffectSoundType.EffectSound_OpenMask);
         Hashtable tempHashtable = new Hashtable();
-        tempHashtable.Add("from", tempValue);
+        tempHashtable.Add("from", maskValue);
         tempHashtable.Add("to", 1);
         tempHashtable.Add("time", 1.45f);
         tempHashtable.Add("easetype", iTween.EaseType.linear);
         tempHashtable.Add("onupdate", "OnValueChanged");
         tempHashtable.Add("onupdatetarget", gameObject);
-        tempHashtable.Add("onupdateparams", tempValue);
+        tempHashtable.Add("onupdateparams", maskValue);
         tempHashtable.Add("oncomplete", "OnITWeenOver");
         tempHashtable.Add("ignoretimescale", true);
         iTween.ValueTo(gameObject, tempHashtable);

@@ -58,7 +58,6 @@ public class PlayerControll : MonoBehaviour
     List<GameObject> AllCoinUI = new List<GameObject>();
     public bool IsDorpd = false;
 
-    Vector2 uiPos;
 
     private GameObject M_CoinUI;
     private GameObject m_KillUI;
@@ -367,8 +366,7 @@ public class PlayerControll : MonoBehaviour
                     break;
                 }
         }
-        Vector3 result = WordPointToUI(worldPoint, UI_Main.Instance.HeadInfoRoot);
-        return result;
+        return WordPointToUI(worldPoint, UI_Main.Instance.HeadInfoRoot);
     }
 
     protected void LateUpdate()
@@ -379,7 +377,7 @@ public class PlayerControll : MonoBehaviour
         {
             return;
         }
-        uiPos = CalcUIPos();
+        Vector2 uiPos = CalcUIPos();
         M_CoinUI.transform.localPosition = Vector3.Lerp(M_CoinUI.transform.localPosition, new Vector3(uiPos.x, uiPos.y, 0), 0.5F);
     }
 

@@ -42,7 +42,6 @@ public class ScenceUIControl : MonoBehaviour
     private bool is_Frist = true;                   //只执行一次
 
     private GameObject mask;
-    private float tempValue;
 
     public bool is_ClickGrowthIng; //正在点击任务等待广告播放
     public bool is_ClickRestart; //正在点击重玩按钮
@@ -540,15 +539,15 @@ public class ScenceUIControl : MonoBehaviour
             SDKobj.instance.LogEvent("SpecialLevelReStartSucc", k_Dictionary1);
             ADSLoadingPanle.SetActive(false);
             mask.SetActive(true);
-            tempValue = mask.GetComponent<Image>().material.GetFloat("_MaskValue");
+            float maskValue = mask.GetComponent<Image>().material.GetFloat("_MaskValue");
             Hashtable k_HashTable = new();
-            k_HashTable.Add("from", tempValue);
+            k_HashTable.Add("from", maskValue);
             k_HashTable.Add("to", 0);
             k_HashTable.Add("time", 0.65f);
             k_HashTable.Add("easetype", iTween.EaseType.linear);
             k_HashTable.Add("onupdate", "OnValueChanged");
             k_HashTable.Add("onupdatetarget", this.gameObject);
-            k_HashTable.Add("onupdateparams", tempValue);
+            k_HashTable.Add("onupdateparams", maskValue);
             k_HashTable.Add("oncomplete", "OnITWeenOver");
             k_HashTable.Add("ignoretimescale", true);
             iTween.ValueTo(this.gameObject, k_HashTable);

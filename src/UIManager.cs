@@ -72,7 +72,6 @@ public class UIManager : MonoBehaviour {
     public int TempDef;
     public int TempSpeed;
     public int TempCoin;
-    private float tempValue;
 
     private List<string> FullUnlockCondition;
 
@@ -246,16 +245,16 @@ public class UIManager : MonoBehaviour {
         DataManger.SaveCoinData();
         StartPlayMask.gameObject.SetActive(true);
         StartPlayMask.GetComponent<Image>().raycastTarget = true;
-        tempValue = this.StartPlayMask.material.GetFloat("_MaskValue");
+        float maskValue = this.StartPlayMask.material.GetFloat("_MaskValue");
         EffectSoundManager._EffectSoundManager.PlayOneEffectSound(EffectSoundType.EffectSound_CloseMask, false);
         Hashtable ht = new Hashtable();
-        ht.Add("from", tempValue);
+        ht.Add("from", maskValue);
         ht.Add("to", 0);
         ht.Add("time", 0.65f);
         ht.Add("easetype", iTween.EaseType.linear);
         ht.Add("onupdate", "OnValueChanged");
         ht.Add("onupdatetarget", this.gameObject);
-        ht.Add("onupdateparams", tempValue);
+        ht.Add("onupdateparams", maskValue);
         ht.Add("oncomplete", "OnITWeenOver");
         ht.Add("ignoretimescale", true);
         iTween.ValueTo(this.gameObject, ht);
