@@ -62,27 +62,27 @@ public class ADSCountDown : MonoBehaviour {
         while (IsTimeOut == false)//开始循环
         {
             // Example: 1h 5m 9s left shows "01:", "05:", "09".
-            System.TimeSpan temp = TargetTime - System.DateTime.Now;//计算当前时间和目标之间时间差
+            System.TimeSpan remaining = TargetTime - System.DateTime.Now;//计算当前时间和目标之间时间差
             //判断是否有10小时以内
-            if (temp.Hours < 10)
-                hour.text = "0" + temp.Hours.ToString() + ":";
+            if (remaining.Hours < 10)
+                hour.text = "0" + remaining.Hours.ToString() + ":";
             else
-                hour.text = temp.Hours.ToString() + ":";
+                hour.text = remaining.Hours.ToString() + ":";
             //判断分钟
-            if (temp.Minutes < 10)//如果小于10
-                min.text = "0" + temp.Minutes.ToString() + ":";
+            if (remaining.Minutes < 10)//如果小于10
+                min.text = "0" + remaining.Minutes.ToString() + ":";
             else
-                min.text = temp.Minutes.ToString() + ":";
+                min.text = remaining.Minutes.ToString() + ":";
             //判断秒钟
-            if (temp.Seconds < 10)
-                sec.text = "0" + temp.Seconds.ToString();
+            if (remaining.Seconds < 10)
+                sec.text = "0" + remaining.Seconds.ToString();
             else
-                sec.text = temp.Seconds.ToString();
+                sec.text = remaining.Seconds.ToString();
             // The end check below uses the span measured before this wait, so the reset comes
             // about one second after the display shows zero.
             yield return new WaitForSeconds(1);//如果 = 1 表示每1秒判断一次 ....order = 2，每2秒判断一次
             //倒数时间判断，如果 < = 0 表示时间到！
-            if (temp.Hours <= 0 && temp.Minutes <= 0 && temp.Seconds <= 0)
+            if (remaining.Hours <= 0 && remaining.Minutes <= 0 && remaining.Seconds <= 0)
             {
                 is_CutDowning = false;
                 //停止当前计时

@@ -56,12 +56,12 @@ public class AdmobInterstitial : MonoBehaviour {
 
 	void Init()
 	{
-        foreach(string video in GetInterstitalAds())
+        foreach(string adId in GetInterstitalAds())
         {
             // Empty ids are skipped, so an empty id array leaves the list empty.
-            if (video.Length > 0)
+            if (adId.Length > 0)
             {
-                InterstitialFuc fuc = new InterstitialFuc(video);
+                InterstitialFuc fuc = new InterstitialFuc(adId);
                 if (fuc != null)
                 {
                     this.AdsList.Add(fuc);

@@ -41,10 +41,10 @@ public class BoomRotate : MonoBehaviour
                 //被击击打对象的正前方
                 Vector3 Fwdir = this.transform.forward.normalized;
                 //计算出击打物应击打物的位置的方向
-                Vector3 nextTransform = (collision.collider.transform.position - base.transform.position).normalized;
-                float PlayerdirAngle = Vector3.Angle(Fwdir, nextTransform);
+                Vector3 Hitdir = (collision.collider.transform.position - base.transform.position).normalized;
+                float PlayerdirAngle = Vector3.Angle(Fwdir, Hitdir);
                 //求出顺时针还是逆时针
-                float PlayerdirSing = Mathf.Sign(Vector3.Dot(Updir, Vector3.Cross(Fwdir, nextTransform)));
+                float PlayerdirSing = Mathf.Sign(Vector3.Dot(Updir, Vector3.Cross(Fwdir, Hitdir)));
                 //我们要判断顺时针还是逆时针与哪边的偏离的角度大，来确定左右转
                 float PlayerdirFinalResult = PlayerdirAngle * PlayerdirSing;
                 //获得攻击对象正前方 目标点的角度 范围( 0 ~ 360 )

@@ -67,10 +67,10 @@ public class CloneEnemyName : MonoBehaviour
     {
         int num = Random.Range(1, 11);
         code = num;
-        var Sprite = Resources.Load<Sprite>("NationalFlagUI/" + num);
-        if (Sprite)
+        var flag = Resources.Load<Sprite>("NationalFlagUI/" + num);
+        if (flag)
         {
-            return Sprite;
+            return flag;
         }
         return null;
     }

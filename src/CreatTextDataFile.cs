@@ -5,8 +5,8 @@ public class CreatTextDataFile : MonoBehaviour
     //当前的角色等级
     int level = 1;
     //成长系数
-    float weight = 0.022f;
-    float weight_1 = 0.01f;
+    float attackWeight = 0.022f;
+    float defendWeight = 0.01f;
     //攻击力
     float attack = 20;
     //防御值
@@ -78,11 +78,11 @@ public class CreatTextDataFile : MonoBehaviour
         for (int attackgrade = 2; attackgrade < 17; attackgrade++)
         {
             //方程功能递推
-            attack = attack + weight * attackgrade * attack;
+            attack = attack + attackWeight * attackgrade * attack;
             //防御力
             for (int defend_grade = 2; defend_grade < 17; defend_grade++)
             {
-                defend = defend + weight_1 * defend_grade * defend;
+                defend = defend + defendWeight * defend_grade * defend;
                 //基础强化值
                 RepelDistance = 800 + 2 * (attack - defend);
                 //转为字符串

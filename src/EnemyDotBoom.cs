@@ -82,7 +82,7 @@ public class EnemyDotBoom : MonoBehaviour
                 ContactPoint contact = collision.contacts[0];
                 Vector3 position = contact.point;
 
-                GameObject a = Instantiate(ParticleManager.instance.CurrentSceneBoomParticle, position, Quaternion.identity);
+                GameObject boomParticle = Instantiate(ParticleManager.instance.CurrentSceneBoomParticle, position, Quaternion.identity);
                 //生成金币
                 float per = 50f;
                 // Random.Range(int, int) excludes the top, so this draws 0..99 and "<= 50" passes
@@ -117,7 +117,7 @@ public class EnemyDotBoom : MonoBehaviour
                         }
                     }
                 }
-                Destroy(a, 0.5f);
+                Destroy(boomParticle, 0.5f);
                 IsInstanceParticle = true;
             }
             //生成一个撞击作声音当前点
@@ -174,7 +174,7 @@ public class EnemyDotBoom : MonoBehaviour
             }
 
             RolesAtrribute target_RA = collision.collider.transform.GetComponent<RolesAtrribute>();
-            RolesAtrribute smokeEnemy_RA = transform.GetComponent<RolesAtrribute>(); //敌人
+            RolesAtrribute myself_RA = transform.GetComponent<RolesAtrribute>(); //自己
             Rigidbody rg = collision.collider.transform.GetComponent<Rigidbody>();
 
             //玩家屁股挨打的情况
@@ -182,15 +182,15 @@ public class EnemyDotBoom : MonoBehaviour
             {
                 this.GetComponent<RolesAtrribute>().SwitchingExpression(RolesAtrribute.eFaceState.EFS_BigCollision);
                 this_Animator.Play("屁股碰撞动画", 0, 0f);
-                GameObject bGomeObject1 = GameObject.Instantiate(ParticleManager.instance.piguboom);
+                GameObject piguboomObject = GameObject.Instantiate(ParticleManager.instance.piguboom);
                 // The child path MeshAnimController/mesh/pigu/BehanidRayPos must exist on the
                 // model. The first effect follows that point; the second stays where it spawned.
-                bGomeObject1.transform.SetParent(this.transform.Find("MeshAnimController").Find("mesh/pigu").Find("BehanidRayPos"));
-                bGomeObject1.transform.position = this.transform.Find("MeshAnimController").Find("mesh/pigu").Find("BehanidRayPos").position;
-                GameObject bGomeObject2 = GameObject.Instantiate(ParticleManager.instance.piguboom1);
-                bGomeObject2.transform.position = this.transform.Find("MeshAnimController").Find("mesh/pigu").Find("BehanidRayPos").position;
-                GameObject.Destroy(bGomeObject1, 1.5f);
-                GameObject.Destroy(bGomeObject2, 1.5f);
+                piguboomObject.transform.SetParent(this.transform.Find("MeshAnimController").Find("mesh/pigu").Find("BehanidRayPos"));
+                piguboomObject.transform.position = this.transform.Find("MeshAnimController").Find("mesh/pigu").Find("BehanidRayPos").position;
+                GameObject piguboom1Object = GameObject.Instantiate(ParticleManager.instance.piguboom1);
+                piguboom1Object.transform.position = this.transform.Find("MeshAnimController").Find("mesh/pigu").Find("BehanidRayPos").position;
+                GameObject.Destroy(piguboomObject, 1.5f);
+                GameObject.Destroy(piguboom1Object, 1.5f);
                 return;
             }
 
@@ -218,9 +218,9 @@ public class EnemyDotBoom : MonoBehaviour
                 Defenses = target_RA.Defenses;
                 // Example: attack 40 and defence 30 give 40 - 30 + 60 = 70, so the distance is 300
                 // + 4 × 70 = 580. When defence is at least 60 above attack, the floor 304 is used.
-                if (smokeEnemy_RA.Aggressivity - Defenses + 60 > 0)
+                if (myself_RA.Aggressivity - Defenses + 60 > 0)
                 {
-                    RepelDistance = 300 + 4 * (smokeEnemy_RA.Aggressivity - Defenses + 60);
+                    RepelDistance = 300 + 4 * (myself_RA.Aggressivity - Defenses + 60);
                 }
                 else
                 {
@@ -254,9 +254,9 @@ public class EnemyDotBoom : MonoBehaviour
                     return;
                 }
                 Defenses = target_RA.Defenses;
-                if (smokeEnemy_RA.Aggressivity - Defenses + 60 > 0)
+                if (myself_RA.Aggressivity - Defenses + 60 > 0)
                 {
-                    RepelDistance = 500 + 4 * (smokeEnemy_RA.Aggressivity - Defenses + 60);
+                    RepelDistance = 500 + 4 * (myself_RA.Aggressivity - Defenses + 60);
                 }
                 else
                 {
@@ -288,9 +288,9 @@ public class EnemyDotBoom : MonoBehaviour
                     return;
                 }
                 Defenses = target_RA.Defenses;
-                if (smokeEnemy_RA.Aggressivity - Defenses + 60 > 0)
+                if (myself_RA.Aggressivity - Defenses + 60 > 0)
                 {
-                    RepelDistance = 150 + 2 * (smokeEnemy_RA.Aggressivity - Defenses + 60);
+                    RepelDistance = 150 + 2 * (myself_RA.Aggressivity - Defenses + 60);
                 }
                 else
                 {
@@ -321,9 +321,9 @@ public class EnemyDotBoom : MonoBehaviour
                     return;
                 }
                 Defenses = target_RA.Defenses;
-                if (smokeEnemy_RA.Aggressivity - Defenses + 60 > 0)
+                if (myself_RA.Aggressivity - Defenses + 60 > 0)
                 {
-                    RepelDistance = 300 + 3 * (smokeEnemy_RA.Aggressivity - Defenses + 60);
+                    RepelDistance = 300 + 3 * (myself_RA.Aggressivity - Defenses + 60);
                 }
                 else
                 {
@@ -354,9 +354,9 @@ public class EnemyDotBoom : MonoBehaviour
                 }
 
                 Defenses = target_RA.Defenses;
-                if (smokeEnemy_RA.Aggressivity - Defenses + 60 > 0)
+                if (myself_RA.Aggressivity - Defenses + 60 > 0)
                 {
-                    RepelDistance = 700 + 4 * (smokeEnemy_RA.Aggressivity - Defenses + 60);
+                    RepelDistance = 700 + 4 * (myself_RA.Aggressivity - Defenses + 60);
                 }
                 else
                 {
@@ -387,9 +387,9 @@ public class EnemyDotBoom : MonoBehaviour
                 }
 
                 Defenses = target_RA.Defenses;
-                if (smokeEnemy_RA.Aggressivity - Defenses + 60 > 0)
+                if (myself_RA.Aggressivity - Defenses + 60 > 0)
                 {
-                    RepelDistance = 500 + 4 * (smokeEnemy_RA.Aggressivity - Defenses + 60);
+                    RepelDistance = 500 + 4 * (myself_RA.Aggressivity - Defenses + 60);
                 }
                 else
                 {
@@ -422,8 +422,8 @@ public class EnemyDotBoom : MonoBehaviour
                 EffectSoundManager._EffectSoundManager.PlayOneEffectSound(EffectSoundType.EffectSound_PlayerDropInWater);
 
             }
-            GameObject a = Instantiate((GameObject)Resources.Load("CollisionParticle/luoshui"));
-            a.transform.position = transform.position;
+            GameObject splash = Instantiate((GameObject)Resources.Load("CollisionParticle/luoshui"));
+            splash.transform.position = transform.position;
         }
     }
     /// <summary>

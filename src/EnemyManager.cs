@@ -23,7 +23,7 @@ public class EnemyManager : MonoBehaviour
     public List<GameObject> AllEnemyType; //所有的敌人类型
     public Transform Parent;
     public int SkinNumber;
-    private string name;
+    private string modelName;
     private bool isCloneEnemy;
     public Transform Map;
     public Transform WayPoints;
@@ -46,31 +46,31 @@ public class EnemyManager : MonoBehaviour
         _EnemyManager = this;
         //获取敌人等级
         //开发的时候，实际上是循环判断
-        LevelConfigure gelevelconfigure = ReaLevelConfigure.gLevelConfigure;
+        LevelConfigure levelConfigure = ReaLevelConfigure.gLevelConfigure;
         // With no level configuration nothing is spawned and enemyManagerInstance stays unset,
         // though _EnemyManager is already assigned.
-        if (gelevelconfigure == null)
+        if (levelConfigure == null)
         {
             Debug.Log("场景配置为空");
             return;
         }
         //遍历场景配置数组找到当前场景的配置参数
-        for (int j = 0; j < gelevelconfigure.gLevelConfigure[0].Levels.Count; j++)
+        for (int j = 0; j < levelConfigure.gLevelConfigure[0].Levels.Count; j++)
         {
             // Only the first configuration group is read, and only the first setup of the level
             // whose ID equals the active scene name.
-            if (gelevelconfigure.gLevelConfigure[0].Levels[j].Level_ID.Equals(SceneManager.GetActiveScene().name))
+            if (levelConfigure.gLevelConfigure[0].Levels[j].Level_ID.Equals(SceneManager.GetActiveScene().name))
             {
                 // Special mode with checkpoint 0 or 1 uses a fixed count; any other checkpoint
                 // type falls through to the win-based formula.
-                if (gelevelconfigure.gLevelConfigure[0].Levels[j].Level_SetUp[0].SpecialMode == 1)
+                if (levelConfigure.gLevelConfigure[0].Levels[j].Level_SetUp[0].SpecialMode == 1)
                 {
-                    if (gelevelconfigure.gLevelConfigure[0].Levels[j].Level_SetUp[0].CheckpointType == 0)
+                    if (levelConfigure.gLevelConfigure[0].Levels[j].Level_SetUp[0].CheckpointType == 0)
                     {
                         is_SpecialMode = true;
                         CloneEnemyCount = 13;
                     }
-                    else if (gelevelconfigure.gLevelConfigure[0].Levels[j].Level_SetUp[0].CheckpointType == 1)
+                    else if (levelConfigure.gLevelConfigure[0].Levels[j].Level_SetUp[0].CheckpointType == 1)
                     {
                         is_SpecialMode = true;
                         CloneEnemyCount = 12;
@@ -91,55 +91,55 @@ public class EnemyManager : MonoBehaviour
         }
 
         //解析文件，给AllEnemyLevel赋值
-        AILevel doc = ReadAILevel.gAILevel;
+        AILevel aiLevel = ReadAILevel.gAILevel;
         // Every row whose OutCome equals the victory state appends levels in five tiers: V+3, V+2,
         // V+1, V and V-1, with the last two never below 1. Each tier gets ceil(share × count), so
         // the total can exceed the count: five equal shares with 7 opponents give 2 each, 10
         // levels.
-        for (int i = 0; i < doc.gAILevel.Count; i++)
+        for (int i = 0; i < aiLevel.gAILevel.Count; i++)
         {
-            if (doc.gAILevel[i].OutCome == DataManger.VictoryState())
+            if (aiLevel.gAILevel[i].OutCome == DataManger.VictoryState())
             {
-                float count = (doc.gAILevel[i].strongstate0 + doc.gAILevel[i].strongstate1 + doc.gAILevel[i].strongstate2 +
-                    doc.gAILevel[i].weakstate1 + doc.gAILevel[i].weakstate2);
+                float count = (aiLevel.gAILevel[i].strongstate0 + aiLevel.gAILevel[i].strongstate1 + aiLevel.gAILevel[i].strongstate2 +
+                    aiLevel.gAILevel[i].weakstate1 + aiLevel.gAILevel[i].weakstate2);
 
-                float f1 = doc.gAILevel[i].strongstate2 / count;
-                float f2 = doc.gAILevel[i].strongstate1 / count;
-                float f3 = doc.gAILevel[i].strongstate0 / count;
-                float f4 = doc.gAILevel[i].weakstate1 / count;
-                float f5 = doc.gAILevel[i].weakstate2 / count;
-                for (int j = 0; j < Mathf.CeilToInt(f1 * CloneEnemyCount); j++)
+                float strong2Share = aiLevel.gAILevel[i].strongstate2 / count;
+                float strong1Share = aiLevel.gAILevel[i].strongstate1 / count;
+                float strong0Share = aiLevel.gAILevel[i].strongstate0 / count;
+                float weak1Share = aiLevel.gAILevel[i].weakstate1 / count;
+                float weak2Share = aiLevel.gAILevel[i].weakstate2 / count;
+                for (int j = 0; j < Mathf.CeilToInt(strong2Share * CloneEnemyCount); j++)
                 {
-                    int ss = DataManger.VictoryTimes + 1 + 2;
-                    AllEnemyLevel.Add(ss);
+                    int level = DataManger.VictoryTimes + 1 + 2;
+                    AllEnemyLevel.Add(level);
                 }
-                for (int j = 0; j < Mathf.CeilToInt(f2 * CloneEnemyCount); j++)
+                for (int j = 0; j < Mathf.CeilToInt(strong1Share * CloneEnemyCount); j++)
                 {
-                    int ss = DataManger.VictoryTimes + 1 + 1;
-                    AllEnemyLevel.Add(ss);
+                    int level = DataManger.VictoryTimes + 1 + 1;
+                    AllEnemyLevel.Add(level);
                 }
-                for (int j = 0; j < Mathf.CeilToInt(f3 * CloneEnemyCount); j++)
+                for (int j = 0; j < Mathf.CeilToInt(strong0Share * CloneEnemyCount); j++)
                 {
-                    int ss = DataManger.VictoryTimes + 1;
-                    AllEnemyLevel.Add(ss);
+                    int level = DataManger.VictoryTimes + 1;
+                    AllEnemyLevel.Add(level);
                 }
-                for (int j = 0; j < Mathf.CeilToInt(f4 * CloneEnemyCount); j++)
+                for (int j = 0; j < Mathf.CeilToInt(weak1Share * CloneEnemyCount); j++)
                 {
-                    int ss = DataManger.VictoryTimes + 1 - 1;
-                    if (ss < 1)
+                    int level = DataManger.VictoryTimes + 1 - 1;
+                    if (level < 1)
                     {
-                        ss = 1;
+                        level = 1;
                     }
-                    AllEnemyLevel.Add(ss);
+                    AllEnemyLevel.Add(level);
                 }
-                for (int j = 0; j < Mathf.CeilToInt(f5 * CloneEnemyCount); j++)
+                for (int j = 0; j < Mathf.CeilToInt(weak2Share * CloneEnemyCount); j++)
                 {
-                    int ss = DataManger.VictoryTimes + 1 - 2;
-                    if (ss < 1)
+                    int level = DataManger.VictoryTimes + 1 - 2;
+                    if (level < 1)
                     {
-                        ss = 1;
+                        level = 1;
                     }
-                    AllEnemyLevel.Add(ss);
+                    AllEnemyLevel.Add(level);
                 }
             }
         }
@@ -164,32 +164,32 @@ public class EnemyManager : MonoBehaviour
                     spawnIndexPool.Add(index);
                 }
             }
-            // CloneEnemy sets the name field that the stat lookup and ChangePlayerColor below
+            // CloneEnemy sets the modelName field that the stat lookup and ChangePlayerColor below
             // read, so it must run first.
-            Transform Cloneee = Instantiate(CloneEnemy(), EnemySpawnParent.GetChild(index).position, Quaternion.identity);
-            Cloneee.gameObject.SetActive(true);  //不知道为什么预设体默认未激活状态，可能是场景上预设体位置取不到，导致NavMeshAgent没其他设置
-            Cloneee.transform.Find("Target").name = "enemy" + i;
-            Cloneee.SetParent(Parent);
+            Transform clone = Instantiate(CloneEnemy(), EnemySpawnParent.GetChild(index).position, Quaternion.identity);
+            clone.gameObject.SetActive(true);  //不知道为什么预设体默认未激活状态，可能是场景上预设体位置取不到，导致NavMeshAgent没其他设置
+            clone.transform.Find("Target").name = "enemy" + i;
+            clone.SetParent(Parent);
             isCloneEnemy = false;
-            Cloneee.name = "enemy" + i;
+            clone.name = "enemy" + i;
             // Colour IDs run Color1..Color12, and each must exist for the chosen model in
             // ModelColorsDic.
-            int skin = Random.Range(1, 13);
-            string ColorID = "Color" + skin;
-            RolesAtrribute a = Cloneee.gameObject.AddComponent<RolesAtrribute>();
-            a.Enemy_Level = AllEnemyLevel[CloneEnemyCount - i];//按生成顺序取敌人等级
+            int colorNumber = Random.Range(1, 13);
+            string ColorID = "Color" + colorNumber;
+            RolesAtrribute enemyAttribute = clone.gameObject.AddComponent<RolesAtrribute>();
+            enemyAttribute.Enemy_Level = AllEnemyLevel[CloneEnemyCount - i];//按生成顺序取敌人等级
             // If no model data matches, the clone keeps the component's default stats.
             for (int j = 0; j < LoadPlayerModelAttribute._instace.PlayerModelStaticDataList.Count; j++)
             {
-                if (LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[j].PlayerModelID == name)
+                if (LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[j].PlayerModelID == modelName)
                 {
-                    a.TempAttr = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[j].playerModelEffects[0];
-                    a.TempDef = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[j].playerModelEffects[1];
-                    a.TempSpeed = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[j].playerModelEffects[2];
+                    enemyAttribute.TempAttr = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[j].playerModelEffects[0];
+                    enemyAttribute.TempDef = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[j].playerModelEffects[1];
+                    enemyAttribute.TempSpeed = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[j].playerModelEffects[2];
                     break;
                 }
             }
-            ChangePlayerColor(ColorID, Cloneee.gameObject);
+            ChangePlayerColor(ColorID, clone.gameObject);
         }
 
         //初始化场景行为
@@ -328,7 +328,7 @@ public class EnemyManager : MonoBehaviour
         // While Frag is at or below Astrict, only the base model AllEnemyType[0] spawns.
         if(DataManger.Frag<=DataManger.Astrict)
         {
-            name = AllEnemyType[0].name;
+            modelName = AllEnemyType[0].name;
             return AllEnemyType[0].transform;
         }
 
@@ -337,7 +337,7 @@ public class EnemyManager : MonoBehaviour
         // contains point, null is returned.
         if (SkinNumber >= Mathf.FloorToInt((18f * (DataManger.VictoryTimes + 18f)) / (DataManger.VictoryTimes + 150f)))
         {
-            name = AllEnemyType[0].name;
+            modelName = AllEnemyType[0].name;
             return AllEnemyType[0].transform;
         }
         else
@@ -347,7 +347,7 @@ public class EnemyManager : MonoBehaviour
                 if (LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].Replenish[0] < point && point <= LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].Replenish[1])
                 {
                     SkinNumber++;
-                    name = AllEnemyType[i].name;
+                    modelName = AllEnemyType[i].name;
                     return AllEnemyType[i].transform;
                 }
             }
@@ -365,21 +365,21 @@ public class EnemyManager : MonoBehaviour
         // "Player_1" uses a plain MeshRenderer on mesh; other models use a SkinnedMeshRenderer on
         // a child named after the model. Renderer.materials hands back per-renderer copies, so
         // only this clone changes. The colour list needs an entry for each material.
-        if(name=="Player_1")
+        if(modelName=="Player_1")
         {
             Material[] materials = Player.transform.Find("MeshAnimController/mesh").GetComponent<MeshRenderer>().materials;
             for (int i = 0; i < materials.Length; i++)
             {
-                string newcolor = LoadPlayerModelAttribute._instace.ModelColorsDic[name][ColorID][i];
+                string newcolor = LoadPlayerModelAttribute._instace.ModelColorsDic[modelName][ColorID][i];
                 materials[i].SetColor("_Color", HexToColor(newcolor));
             }
         }
         else
         {
-            Material[] materials = Player.transform.Find("MeshAnimController").Find("mesh").Find(name).GetComponent<SkinnedMeshRenderer>().materials;
+            Material[] materials = Player.transform.Find("MeshAnimController").Find("mesh").Find(modelName).GetComponent<SkinnedMeshRenderer>().materials;
             for (int i = 0; i < materials.Length; i++)
             {
-                string newcolor = LoadPlayerModelAttribute._instace.ModelColorsDic[name][ColorID][i];
+                string newcolor = LoadPlayerModelAttribute._instace.ModelColorsDic[modelName][ColorID][i];
                 materials[i].SetColor("_Color", HexToColor(newcolor));
             }
         }
@@ -398,11 +398,11 @@ public class EnemyManager : MonoBehaviour
         byte br = byte.Parse(hex.Substring(0, 2), System.Globalization.NumberStyles.HexNumber);
         byte bg = byte.Parse(hex.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
         byte bb = byte.Parse(hex.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
-        byte cc = byte.Parse(hex.Substring(6, 2), System.Globalization.NumberStyles.HexNumber);
+        byte ba = byte.Parse(hex.Substring(6, 2), System.Globalization.NumberStyles.HexNumber);
         float r = br / 255f;
         float g = bg / 255f;
         float b = bb / 255f;
-        float a = cc / 255f;
+        float a = ba / 255f;
         return new Color(r, g, b, a);
     }
 }

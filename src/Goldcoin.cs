@@ -30,8 +30,8 @@ public class Goldcoin : MonoBehaviour
     public static void SpawnCoin(GameObject CoinPref, Vector3 pos, float inscale, long score, int Size)
     {
         // Spawned 1 unit above the given position.
-        GameObject Goldcoin = GameObject.Instantiate(CoinPref, pos + Vector3.up * 1f, Quaternion.identity);
-        Goldcoin.GetComponent<Goldcoin>().initAttri(inscale, score, Size);
+        GameObject goldcoin = GameObject.Instantiate(CoinPref, pos + Vector3.up * 1f, Quaternion.identity);
+        goldcoin.GetComponent<Goldcoin>().initAttri(inscale, score, Size);
     }
     void Start()
     {
@@ -120,8 +120,8 @@ public class Goldcoin : MonoBehaviour
         if (upForce > 0)
         {
             upForce -= upForce * 0.3f;
-            Vector3 horiForceVect3 = Vector3.up * upForce;
-            rig.AddForce(horiForceVect3, ForceMode.Force);
+            Vector3 upForceVect3 = Vector3.up * upForce;
+            rig.AddForce(upForceVect3, ForceMode.Force);
         }
     }
 }

@@ -18,13 +18,13 @@ public class InitSkinButtonStruct : MonoBehaviour {
         CurrentSelectPlayerButtonName=GetLastData._instance.LastSkinID;
         for (int i=0;i< LoadPlayerModelAttribute._instace.PlayerModelStaticDataList.Count;i++)
         {
-            SkinButtonAttributeData carAttributeButtonStruct= transform.GetChild(i).GetComponent<SkinButtonAttributeData>();
+            SkinButtonAttributeData skinButtonData= transform.GetChild(i).GetComponent<SkinButtonAttributeData>();
             transform.GetChild(i).gameObject.name= LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].PlayerModelID;
-            carAttributeButtonStruct.StaticTablePlayerModelID = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].PlayerModelID;
-            carAttributeButtonStruct.StaticTablePlayerUnlockModelType = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].PlayerUnlockModelType;
-            carAttributeButtonStruct.StaticTablePlayerUnlockCount = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].PlayerUnlockCount;
-            carAttributeButtonStruct.StaticTableplayerModelEffects = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].playerModelEffects;
-            carAttributeButtonStruct.StaticTableReplenish = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].Replenish;
+            skinButtonData.StaticTablePlayerModelID = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].PlayerModelID;
+            skinButtonData.StaticTablePlayerUnlockModelType = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].PlayerUnlockModelType;
+            skinButtonData.StaticTablePlayerUnlockCount = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].PlayerUnlockCount;
+            skinButtonData.StaticTableplayerModelEffects = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].playerModelEffects;
+            skinButtonData.StaticTableReplenish = LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].Replenish;
         }
         for (int i=0;i<LoadPlayerModelAttribute._instace.achievedSkinDataStructs.Count;i++)
         {
@@ -32,10 +32,10 @@ public class InitSkinButtonStruct : MonoBehaviour {
             {
                 if (transform.GetChild(j).name==LoadPlayerModelAttribute._instace.achievedSkinDataStructs[i].PlayerModelID)
                 {
-                    SkinButtonAttributeData carAttributeButtonStruct = transform.GetChild(j).GetComponent<SkinButtonAttributeData>();
-                    carAttributeButtonStruct.CurrentIsUnlock = 1;
-                    carAttributeButtonStruct.OnBeUnlockChangeSpriteState();
-                    BroadcastMessage("CheckIsUnlock",carAttributeButtonStruct);
+                    SkinButtonAttributeData skinButtonData = transform.GetChild(j).GetComponent<SkinButtonAttributeData>();
+                    skinButtonData.CurrentIsUnlock = 1;
+                    skinButtonData.OnBeUnlockChangeSpriteState();
+                    BroadcastMessage("CheckIsUnlock",skinButtonData);
                     break;
                 }
             }

@@ -62,11 +62,11 @@ class InterstitialFuc
         interstitial.LoadAd(this.CreateAdRequest());
     }
 
-    public void ShowInterstitial(ShowCallback incallabck)
+    public void ShowInterstitial(ShowCallback incallback)
     {
         // The callback is stored even when nothing is shown, and it is only invoked when an ad
         // closes.
-        callback = incallabck;
+        callback = incallback;
         if (interstitial.IsLoaded())
         {
             interstitial.Show();

@@ -116,40 +116,40 @@ public class LoadPlayerModelAttribute : MonoBehaviour
             return null;
         }
         Debug.Log(" LoadJsonFromFile pathfile : " + Application.persistentDataPath + "/" + filename);
-        System.IO.StreamReader Ak = new System.IO.StreamReader(Application.persistentDataPath + "/" + filename);
+        System.IO.StreamReader reader = new System.IO.StreamReader(Application.persistentDataPath + "/" + filename);
         //所读取到的数据
-        String Al = Ak.ReadToEnd();
+        String fileText = reader.ReadToEnd();
         try
         {
             //读出来并解密
-            string a = RSAEncryption.Decipher(Al);
-            if (a.Length > 0)
+            string decrypted = RSAEncryption.Decipher(fileText);
+            if (decrypted.Length > 0)
             {
-                Ak.Dispose();
-                Ak.Close();
+                reader.Dispose();
+                reader.Close();
                 Debug.Log("皮肤数据读取成功");
-                return a;
+                return decrypted;
             }
             else
             {
                 Debug.Log("皮肤数据文件内无数据");
-                Ak.Close();
+                reader.Close();
                 return null;
             }
         }
         catch
         {
-            if (Al.Length > 0)
+            if (fileText.Length > 0)
             {
-                Ak.Dispose();
-                Ak.Close();
+                reader.Dispose();
+                reader.Close();
                 Debug.Log("皮肤数据读取成功");
-                return Al;
+                return fileText;
             }
             else
             {
                 Debug.Log("皮肤数据文件内无数据");
-                Ak.Close();
+                reader.Close();
                 return null;
             }
         }
@@ -164,10 +164,10 @@ public class LoadPlayerModelAttribute : MonoBehaviour
         achievedSkinDataStruct.PlayerColorID = "Color1";
         achievedSkinDataStructs = new List<AchievedSkinDataStruct>();
         achievedSkinDataStructs.Add(achievedSkinDataStruct);
-        string sj = JsonConvert.SerializeObject(achievedSkinDataStructs);
-        string sk = RSAEncryption.Encrypt(sj);
+        string json = JsonConvert.SerializeObject(achievedSkinDataStructs);
+        string en_json = RSAEncryption.Encrypt(json);
         string FilePath = Application.persistentDataPath + "/AchievedSkinData.json";
-        System.IO.File.WriteAllText(FilePath, sk, System.Text.Encoding.Default);
+        System.IO.File.WriteAllText(FilePath, en_json, System.Text.Encoding.Default);
         Debug.Log("AchievedSkinData.json第一次创建成功:" + FilePath);
     }
     /// <summary>
@@ -179,10 +179,10 @@ public class LoadPlayerModelAttribute : MonoBehaviour
         achievedSkinDataStruct.PlayerModelID = SkinID;
         achievedSkinDataStruct.PlayerColorID = ColorID;
         achievedSkinDataStructs.Add(achievedSkinDataStruct);
-        string sj = JsonConvert.SerializeObject(achievedSkinDataStructs);
-        string sk = RSAEncryption.Encrypt(sj);
+        string json = JsonConvert.SerializeObject(achievedSkinDataStructs);
+        string en_json = RSAEncryption.Encrypt(json);
         string FilePath = Application.persistentDataPath + "/AchievedSkinData.json";
-        System.IO.File.WriteAllText(FilePath, sk, System.Text.Encoding.Default);
+        System.IO.File.WriteAllText(FilePath, en_json, System.Text.Encoding.Default);
         Debug.Log("AchievedSkinData.json皮肤数据更新成功:" + FilePath);
     }
 }

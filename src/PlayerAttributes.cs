@@ -196,10 +196,10 @@ public class ReadPlayerAttributes : MonoBehaviour
         string path = Application.persistentDataPath + "/PlayerAttributesData.json";
         FileInfo file = new FileInfo(path);
         StreamWriter sw = file.CreateText();
-        string enjson = JsonUtility.ToJson(gPlayerAttributes); // 转换成json格式
+        string json = JsonUtility.ToJson(gPlayerAttributes); // 转换成json格式
                                                                //转成可见的字符串
-        string json = RSAEncryption.Encrypt(enjson);
-        sw.Write(json); // 写入文件中
+        string en_json = RSAEncryption.Encrypt(json);
+        sw.Write(en_json); // 写入文件中
         sw.Close();
         sw.Dispose();
     }

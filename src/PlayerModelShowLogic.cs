@@ -211,15 +211,15 @@ public class PlayerModelShowLogic : MonoBehaviour
 
     public string SelectCurrentActiveSkinName()
     {
-        string name = string.Empty;
+        string skinName = string.Empty;
         for (int i = 0; i < transform.childCount; i++)
         {
             if (transform.GetChild(i).gameObject.activeSelf)
             {
-                name = transform.GetChild(i).gameObject.name; 
+                skinName = transform.GetChild(i).gameObject.name; 
                 break;
             }
         }
-        return name;
+        return skinName;
     }
 }

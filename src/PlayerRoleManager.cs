@@ -87,8 +87,8 @@ public class PlayerRoleManager : MonoBehaviour
             {
                 // Colours match materials by index, so this skin and colour ID need at least as
                 // many colour strings as the renderer has materials.
-                string Color = LoadPlayerModelAttribute._instace.ModelColorsDic[DataManger.CurrentSelectSkinID][ColorID][i];
-                Color_Mat[i].SetColor("_Color", HexToColor(Color));
+                string colorHex = LoadPlayerModelAttribute._instace.ModelColorsDic[DataManger.CurrentSelectSkinID][ColorID][i];
+                Color_Mat[i].SetColor("_Color", HexToColor(colorHex));
             }
         }
         else
@@ -96,8 +96,8 @@ public class PlayerRoleManager : MonoBehaviour
             Material[] Color_Mat = Player.transform.Find("MeshAnimController").Find("mesh").Find(DataManger.CurrentSelectSkinID).GetComponent<SkinnedMeshRenderer>().materials;
             for (int i = 0; i < Color_Mat.Length; i++)
             {
-                string Color = LoadPlayerModelAttribute._instace.ModelColorsDic[DataManger.CurrentSelectSkinID][ColorID][i];
-                Color_Mat[i].SetColor("_Color", HexToColor(Color));
+                string colorHex = LoadPlayerModelAttribute._instace.ModelColorsDic[DataManger.CurrentSelectSkinID][ColorID][i];
+                Color_Mat[i].SetColor("_Color", HexToColor(colorHex));
             }
         }
 
@@ -110,8 +110,8 @@ public class PlayerRoleManager : MonoBehaviour
 
             for (int i = 0; i < Color_Mat.Length; i++)
             {
-                string Color = LoadPlayerModelAttribute._instace.ModelColorsDic[DataManger.CurrentSelectSkinID][ColorID][i];
-                Color_Mat[i].SetColor("_Color", HexToColor(Color));
+                string colorHex = LoadPlayerModelAttribute._instace.ModelColorsDic[DataManger.CurrentSelectSkinID][ColorID][i];
+                Color_Mat[i].SetColor("_Color", HexToColor(colorHex));
             }
         }
         else
@@ -120,8 +120,8 @@ public class PlayerRoleManager : MonoBehaviour
             Material[] Color_Mat = Player.transform.Find(DataManger.CurrentSelectSkinID).GetComponent<SkinnedMeshRenderer>().materials;
             for (int i = 0; i < Color_Mat.Length; i++)
             {
-                string Color = LoadPlayerModelAttribute._instace.ModelColorsDic[DataManger.CurrentSelectSkinID][ColorID][i];
-                Color_Mat[i].SetColor("_Color", HexToColor(Color));
+                string colorHex = LoadPlayerModelAttribute._instace.ModelColorsDic[DataManger.CurrentSelectSkinID][ColorID][i];
+                Color_Mat[i].SetColor("_Color", HexToColor(colorHex));
             }
         }
 
@@ -136,11 +136,11 @@ public class PlayerRoleManager : MonoBehaviour
         byte br = byte.Parse(hex.Substring(0, 2), NumberStyles.HexNumber);
         byte bg = byte.Parse(hex.Substring(2, 2), NumberStyles.HexNumber);
         byte bb = byte.Parse(hex.Substring(4, 2), NumberStyles.HexNumber);
-        byte cc = byte.Parse(hex.Substring(6, 2), NumberStyles.HexNumber);
+        byte ba = byte.Parse(hex.Substring(6, 2), NumberStyles.HexNumber);
         float r = br / 255f;
         float g = bg / 255f;
         float b = bb / 255f;
-        float c = cc / 255f;
-        return new Color(r, g, b, c);
+        float a = ba / 255f;
+        return new Color(r, g, b, a);
     }
 }

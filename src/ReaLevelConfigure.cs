@@ -26,7 +26,7 @@ public class ReaLevelConfigure : MonoBehaviour
             // config arrives on a later frame.
             if (Application.platform == RuntimePlatform.Android)
             {
-                StartCoroutine(ReadPlayerAttributes_Android());
+                StartCoroutine(ReadLevelConfigure_Android());
             }
             else
             {
@@ -44,7 +44,7 @@ public class ReaLevelConfigure : MonoBehaviour
     /// 安卓获取关卡配置表
     /// </summary>
     /// <returns></returns>
-    IEnumerator ReadPlayerAttributes_Android()
+    IEnumerator ReadLevelConfigure_Android()
     {
         string path = Application.streamingAssetsPath + "/Json/LevelConfigure.json";
         WWW www = new WWW(path);

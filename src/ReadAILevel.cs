@@ -44,7 +44,7 @@ public class ReadAILevel : MonoBehaviour
             // Streaming assets on Android can only be read through WWW, not as plain files.
             if (Application.platform == RuntimePlatform.Android)
             {
-                StartCoroutine(ReadPuzzleConfigData_Android());
+                StartCoroutine(ReadAILevel_Android());
             }
             else
             {
@@ -57,7 +57,7 @@ public class ReadAILevel : MonoBehaviour
             }
         }
     }
-    IEnumerator ReadPuzzleConfigData_Android()
+    IEnumerator ReadAILevel_Android()
     {
         string path = Application.streamingAssetsPath + "/Json/AILevel.json";
         WWW www = new WWW(path);

@@ -27,9 +27,9 @@ public class ReadAchievementData : MonoBehaviour
     public static AchievementData gAchievementData = null;
     void Start()
     {
-        ReadLevelConfigureData();
+        ReadAchievementDataFile();
     }
-    private void ReadLevelConfigureData()
+    private void ReadAchievementDataFile()
     {
         if (gAchievementData == null)
         {
@@ -37,7 +37,7 @@ public class ReadAchievementData : MonoBehaviour
             // table stays null until a later frame.
             if (Application.platform == RuntimePlatform.Android)
             {
-                StartCoroutine(ReadPlayerAttributes_Android());
+                StartCoroutine(ReadAchievementData_Android());
             }
             else
             {
@@ -50,7 +50,7 @@ public class ReadAchievementData : MonoBehaviour
             }
         }
     }
-    IEnumerator ReadPlayerAttributes_Android()
+    IEnumerator ReadAchievementData_Android()
     {
         string path = Application.streamingAssetsPath + "/Json/Achievement.json";
         WWW www = new WWW(path);

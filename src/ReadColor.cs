@@ -20,18 +20,18 @@ public class ReadColor : MonoBehaviour
         {
             RandomFaceIndex = 2;
         }
-        ReadLevelConfigureData();
+        ReadRoleColorData();
     }
 
     //读取模型颜色文件
-    private void ReadLevelConfigureData()
+    private void ReadRoleColorData()
     {
         // Loaded once into a static; an empty file leaves it null, so the next Start tries again.
         if (gRoleColor == null)
         {
             if (Application.platform == RuntimePlatform.Android)
             {
-                StartCoroutine(ReadPlayerAttributes_Android());
+                StartCoroutine(ReadRoleColor_Android());
             }
             else
             {
@@ -44,7 +44,7 @@ public class ReadColor : MonoBehaviour
         }
     }
     //安卓读取文件
-    IEnumerator ReadPlayerAttributes_Android()
+    IEnumerator ReadRoleColor_Android()
     {
         string path = Application.streamingAssetsPath + "/Json/RoleColor.json";
         WWW www = new WWW(path);

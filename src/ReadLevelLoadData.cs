@@ -8,20 +8,20 @@ public class ReadLevelLoadData : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        ReadLevelConfigureData();
+        ReadLevelLoadDataFile();
     }
 
     /// <summary>
     /// 读取关卡加载数据
     /// </summary>
-    private void ReadLevelConfigureData()
+    private void ReadLevelLoadDataFile()
     {
         if (gLevelData == null)
         {
             if (Application.platform == RuntimePlatform.Android)
             {
                 // Loaded asynchronously here, so is_DataEnd becomes true only on a later frame.
-                StartCoroutine(ReadPlayerAttributes_Android());
+                StartCoroutine(ReadLevelLoadData_Android());
             }
             else
             {
@@ -41,7 +41,7 @@ public class ReadLevelLoadData : MonoBehaviour
     /// 安卓获取关卡加载数据
     /// </summary>
     /// <returns></returns>
-    IEnumerator ReadPlayerAttributes_Android()
+    IEnumerator ReadLevelLoadData_Android()
     {
         string path = Application.streamingAssetsPath + "/Json/LevelLoadData.json";
         WWW www = new WWW(path);

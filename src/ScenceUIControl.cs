@@ -321,34 +321,34 @@ public class ScenceUIControl : MonoBehaviour
         is_FristClick = false;
         EffectSoundManager._EffectSoundManager.PlayOneEffectSound(EffectSoundType.EffectSound_GeneralButton, false);
 
-        string temp = "None";
+        string adType = "None";
 
         switch (name)
         {
             case "Aggressivity":
-                temp = "AttackUpgrade";
+                adType = "AttackUpgrade";
                 break;
             case "Defenses":
-                temp = "DefenseUpgrade";
+                adType = "DefenseUpgrade";
                 break;
             case "Speed":
-                temp = "SpeedUpgrade";
+                adType = "SpeedUpgrade";
                 break;
             case "Coin":
-                temp = "CoinDropRate";
+                adType = "CoinDropRate";
                 break;
             case "FailedCoin":
-                temp = "DefeatedCoin";
+                adType = "DefeatedCoin";
                 break;
             case "DoubleCoin":
-                temp = "VictoryCoin";
+                adType = "VictoryCoin";
                 break;
             default:
                 break;
         }
 
         Dictionary<string, string> k_Dictionary = new();
-        k_Dictionary.Add("Type", temp);
+        k_Dictionary.Add("Type", adType);
         SDKobj.instance.LogEvent("VideoAds", k_Dictionary);
         ADSLoadingPanle.SetActive(true);
 
@@ -588,7 +588,7 @@ public class ScenceUIControl : MonoBehaviour
     /// </summary>
     public void DoubleCoinUI()
     {
-        string temp = string.Empty;
+        string digits = string.Empty;
 
         if (Coin_Length >= 6)
         {
@@ -597,9 +597,9 @@ public class ScenceUIControl : MonoBehaviour
 
         for (int i = 0; i < Coin_Length; i++)
         {
-            temp += Random.Range(0, 10);
+            digits += Random.Range(0, 10);
         }
-        DoubleCointext.text = temp;
+        DoubleCointext.text = digits;
 
     }
 

@@ -150,10 +150,10 @@ public class UIManager : MonoBehaviour {
     public void DetectionIsHadNewUnlockSkin()
     {
         FullUnlockCondition = new List<string>();
-        string[] TempStr = DataManger.HintsOfNewSkinField.Split(',');
+        string[] hintedSkins = DataManger.HintsOfNewSkinField.Split(',');
         for (int i = 0; i < LoadPlayerModelAttribute._instace.PlayerModelStaticDataList.Count; i++)
         {
-            if (!TempStr.Contains(LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].PlayerModelID))
+            if (!hintedSkins.Contains(LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].PlayerModelID))
             {
                 if (LoadPlayerModelAttribute._instace.PlayerModelStaticDataList[i].PlayerUnlockModelType == EUNLOCK_TYPE.EUP_COIN)
                 {
@@ -222,13 +222,13 @@ public class UIManager : MonoBehaviour {
         iTween.RotateTo(GameObject.FindGameObjectWithTag("Player").gameObject, ht);
         if (FullUnlockCondition.Count > 0)
         {
-            string TempStr = DataManger.HintsOfNewSkinField;
+            string hints = DataManger.HintsOfNewSkinField;
             for (int i = 0; i < FullUnlockCondition.Count; i++)
             {
-                TempStr = TempStr + FullUnlockCondition[i] + ",";
+                hints = hints + FullUnlockCondition[i] + ",";
             }
-            PlayerPrefs.SetString("HintsNewSkin", TempStr);
-            DataManger.HintsOfNewSkinField = TempStr;
+            PlayerPrefs.SetString("HintsNewSkin", hints);
+            DataManger.HintsOfNewSkinField = hints;
             FullUnlockCondition.Clear();
             CustomColorButton_O.GetComponent<Animator>().enabled = false;
         }
@@ -281,8 +281,8 @@ public class UIManager : MonoBehaviour {
             float TempFloat = Random.Range(0.0f, 1.0f);
             if ((DataManger.PlayCount - 3) / 10f > TempFloat)
             {
-                int TempInt = Random.Range(0, 2);
-                if (TempInt == 0)
+                int patternIndex = Random.Range(0, 2);
+                if (patternIndex == 0)
                 {
                     Dictionary<string, string> parameters = new Dictionary<string, string>();
                     parameters.Add("GrindPattern", "1");
@@ -294,7 +294,7 @@ public class UIManager : MonoBehaviour {
                     parameters.Add("BeenGrindPattern", "1");
                     SDKobj.instance.LogEvent("SpecialPattern", parameters);
                 }
-                SceneManager.LoadScene(ReaLevelConfigure.gLevelConfigure.gLevelConfigure[0].Levels[TempInt].Level_ID);
+                SceneManager.LoadScene(ReaLevelConfigure.gLevelConfigure.gLevelConfigure[0].Levels[patternIndex].Level_ID);
                 DataManger.PlayCount = 0;
             }
             else
@@ -464,32 +464,32 @@ public class UIManager : MonoBehaviour {
         {
             return;
         }
-        int temp = 0;
-        string TempStr = string.Empty;
+        int nameWidth = 0;
+        string keptName = string.Empty;
         foreach (char c in InputName.text.ToCharArray())
         {
             if (c >= 0x4e00 && c <= 0x9fa5)
             {
-                if (temp <= 5)
+                if (nameWidth <= 5)
                 {
-                    temp += 2;
-                    TempStr += c;
+                    nameWidth += 2;
+                    keptName += c;
                 }
                 else
                 {
-                    InputName.text = TempStr;
+                    InputName.text = keptName;
                 }
             }
             else if (c >= 0 && c <= 255)
             {
-                if (temp <= 6)
+                if (nameWidth <= 6)
                 {
-                    temp += 1;
-                    TempStr += c;
+                    nameWidth += 1;
+                    keptName += c;
                 }
                 else
                 {
-                    InputName.text = TempStr;
+                    InputName.text = keptName;
                 }
             }
         }

@@ -82,9 +82,9 @@ public class UpgradeTrigger : MonoBehaviour {
     /// level, but the level-up sounds still play and the save timer still restarts.
     /// </summary>
     public void Pay_Upgrade() {
-        int Le = 0;
+        int level = 0;
         if (name.Equals("Aggressivity")) {
-            Le = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Aggressivity;
+            level = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Aggressivity;
             GameObject UI_effect = Instantiate(UIManager._UIManager.UPEffect);
             UI_effect.SetActive(true);
             UI_effect.transform.SetParent(UIManager._UIManager.UPEffect_Parent);
@@ -108,7 +108,7 @@ public class UpgradeTrigger : MonoBehaviour {
             ButtonControl._ButtonControl.Gradedisplay("Aggressivity");
         } else if (name.Equals("Defenses")) {
 
-            Le = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Defense;
+            level = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Defense;
 
             UIManager._UIManager.CoinText.text = DataManger.UnitConversion(DataManger.coin);
             ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Defense++;
@@ -128,7 +128,7 @@ public class UpgradeTrigger : MonoBehaviour {
             ButtonControl._ButtonControl.Gradedisplay("Defenses");
         } else if (name.Equals("Speed")) {
 
-            Le = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Speed;
+            level = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Speed;
 
             UIManager._UIManager.CoinText.text = DataManger.UnitConversion(DataManger.coin);
             ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Speed++;
@@ -148,7 +148,7 @@ public class UpgradeTrigger : MonoBehaviour {
             ButtonControl._ButtonControl.Gradedisplay("Speed");
         } else if (name.Equals("DropCoin")) {
 
-            Le = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Coin;
+            level = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Coin;
 
             UIManager._UIManager.CoinText.text = DataManger.UnitConversion(DataManger.coin);
             ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Coin++;
@@ -191,13 +191,13 @@ public class UpgradeTrigger : MonoBehaviour {
     /// charges nothing but still plays the sounds and restarts the save timer.
     /// </summary>
     public void Upgrade() {
-        int Le = 0;
+        int level = 0;
         if (name.Equals("Aggressivity")) {
 
-            Le = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Aggressivity;
+            level = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Aggressivity;
 
             // The cost uses the level before the upgrade.
-            int currencyValue = ButtonControl._ButtonControl.ConsumptionCoins(Le);
+            int currencyValue = ButtonControl._ButtonControl.ConsumptionCoins(level);
             if (!DataManger.CalculationCoinData(currencyValue, false)) {
                 Debug.Log("金币不足");
                 return;
@@ -222,9 +222,9 @@ public class UpgradeTrigger : MonoBehaviour {
             }
         } else if (name.Equals("Defenses")) {
 
-            Le = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Defense;
+            level = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Defense;
 
-            int currencyValue = ButtonControl._ButtonControl.ConsumptionCoins(Le);
+            int currencyValue = ButtonControl._ButtonControl.ConsumptionCoins(level);
             if (!DataManger.CalculationCoinData(currencyValue, false)) {
                 Debug.Log("金币不足");
                 return;
@@ -248,9 +248,9 @@ public class UpgradeTrigger : MonoBehaviour {
             }
         } else if (name.Equals("Speed")) {
 
-            Le = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Speed;
+            level = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Speed;
 
-            int currencyValue = ButtonControl._ButtonControl.ConsumptionCoins(Le);
+            int currencyValue = ButtonControl._ButtonControl.ConsumptionCoins(level);
             if (!DataManger.CalculationCoinData(currencyValue, false)) {
                 Debug.Log("金币不足");
                 return;
@@ -274,9 +274,9 @@ public class UpgradeTrigger : MonoBehaviour {
             }
         } else if (name.Equals("DropCoin")) {
 
-            Le = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Coin;
+            level = ReadPlayerAttributes.gPlayerAttributes.gPlayerAttributes[0].Leve_Coin;
 
-            int currencyValue = ButtonControl._ButtonControl.ConsumptionCoins(Le);
+            int currencyValue = ButtonControl._ButtonControl.ConsumptionCoins(level);
             if (!DataManger.CalculationCoinData(currencyValue, false)) {
                 Debug.Log("金币不足");
                 return;
