@@ -111,7 +111,7 @@ public class BottomButtonController : MonoBehaviour
         }
         else
         {
-            if (UlockType == 0)
+            if (UlockType == EUNLOCK_TYPE.EUP_COIN)
             {
                 Botton_Use.SetActive(false);
                 Botton_Unlock_gold.SetActive(true);

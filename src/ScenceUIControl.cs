@@ -374,13 +374,13 @@ public class ScenceUIControl : MonoBehaviour
         {
             if (is_Victory == true)
             {
-                ReplacementSkin._ReplacementSkin.ReplacementFace(Player_Model.transform.Find("MeshAnimController").Find("mesh").gameObject, 3, 10);
+                ReplacementSkin._ReplacementSkin.ReplacementFace(Player_Model.transform.Find("MeshAnimController").Find("mesh").gameObject, 3, (int)RolesAtrribute.eFaceState.EFS_Victory);
             }
             else
             {
                 if (LevelConfigures._LevelConfigures.SpecialMode == 1)
                 {
-                    ReplacementSkin._ReplacementSkin.ReplacementFace(Player_Model.transform.Find("MeshAnimController").Find("mesh").gameObject, 3, 10);
+                    ReplacementSkin._ReplacementSkin.ReplacementFace(Player_Model.transform.Find("MeshAnimController").Find("mesh").gameObject, 3, (int)RolesAtrribute.eFaceState.EFS_Victory);
                 }
                 else
                 {

@@ -65,7 +65,7 @@ public class SkinButtonAttributeData : MonoBehaviour
     /// <param name="Frag"></param>
     void CheckFragUnlockConditions(int Frag)
     {
-        if (StaticTablePlayerUnlockModelType == 1)
+        if (StaticTablePlayerUnlockModelType == EUNLOCK_TYPE.EUP_DEBRIS)
         {
             if (StaticTablePlayerUnlockCount <= Frag)
             {
@@ -224,7 +224,7 @@ public class SkinButtonAttributeData : MonoBehaviour
         else {
             UIManager._UIManager.UnlockTips.SetActive(true);
             UIManager._UIManager.UnlockType.gameObject.SetActive(true);
-            if (type==0)
+            if (type==EUNLOCK_TYPE.EUP_COIN)
             {
                 UIManager._UIManager.CoinCondition.SetActive(true);
                 UIManager._UIManager.CoinCondition.transform.Find("消耗金币数").GetComponent<UnityEngine.UI.Text>().text = DataManger.UnitConversion(unlocknumber);
@@ -236,7 +236,7 @@ public class SkinButtonAttributeData : MonoBehaviour
                 UIManager._UIManager.AdCondition.transform.Find("填充图").GetComponent<UnityEngine.UI.Image>().fillAmount = UnlockProgress(DataManger.ADSTotalCount, unlocknumber);
                 UIManager._UIManager.UnlockType.text = LTLocalization.GetText("1160");
             }
-            else if (type == 1)
+            else if (type == EUNLOCK_TYPE.EUP_DEBRIS)
             {
                 UIManager._UIManager.FragCondition.SetActive(true);
                 UIManager._UIManager.FragCondition.transform.Find("文字提示").GetComponent<UnityEngine.UI.Text>().text = DataManger.Frag + "/" + unlocknumber;

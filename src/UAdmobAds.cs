@@ -16,13 +16,13 @@ public class UAdmobAds : MonoBehaviour
     private RewardBasedVideoAd rewardBasedVideo;
 
 	//一次请求时间
-    public float RequestVideoAdsTimes = -1000f;
+    public float RequestVideoAdsTimes = NoneTime;
 
     //一次完整的组合过程
     public float GroupLoadTimes = 6;
 
     //2次组合之间的时间
-    private float LoadNextVideoInterval = -1000f;
+    private float LoadNextVideoInterval = NoneTime;
     private int LastVideoAdsIndex = -1;
 
     private static float NoneTime = -1000f;

@@ -26,7 +26,7 @@ public class UFacebookAds : MonoBehaviour {
 
     private int LastVideoAdsIndex = -1;
 
-    public float RequestVideoAdsTimes = -1000f;
+    public float RequestVideoAdsTimes = NoneTime;
 
     private int TopVideoGroup = 2;
 
