@@ -13,7 +13,7 @@ public class PlayerControll : MonoBehaviour
     Rigidbody M_rigidbody;
     /// <summary>
     /// 移动速度改变参数
-    /// /// </summary>
+    /// </summary>
     public float MoveSpeedChange_a = 0.6f;
     public float MoveSpeedChange_t = 0.2f;
     //人物速度改变
