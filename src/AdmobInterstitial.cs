@@ -61,10 +61,10 @@ public class AdmobInterstitial : MonoBehaviour {
             // Empty ids are skipped, so an empty id array leaves the list empty.
             if (adId.Length > 0)
             {
-                InterstitialFuc fuc = new InterstitialFuc(adId);
-                if (fuc != null)
+                InterstitialFuc interstitial = new InterstitialFuc(adId);
+                if (interstitial != null)
                 {
-                    this.AdsList.Add(fuc);
+                    this.AdsList.Add(interstitial);
                 }
             }
         }

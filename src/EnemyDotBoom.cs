@@ -31,7 +31,7 @@ public class EnemyDotBoom : MonoBehaviour
     /// 不拿正面攻击时的弹开距离
     /// </summary>
     public float WeaknessDistance;
-    private GameObject CoinPref1;
+    private GameObject CoinPref;
     public GameObject WhoHitMe;
     private NavMeshAgent m_Agent;
     [SerializeField]
@@ -45,7 +45,7 @@ public class EnemyDotBoom : MonoBehaviour
     void Start()
     {
         m_Agent = GetComponent<NavMeshAgent>();
-        CoinPref1 = (GameObject)Resources.Load("Preafab/GoldCoin");
+        CoinPref = (GameObject)Resources.Load("Preafab/GoldCoin");
     }
 
     private void OnCollisionEnter(Collision collision)
@@ -96,11 +96,11 @@ public class EnemyDotBoom : MonoBehaviour
                         // base.
                         if (Random.Range(0f, 1f) < 0.85f)
                         {
-                            Goldcoin.SpawnCoin(CoinPref1, position, 1.5f, DataManger.GrowUpCoin(CoinBase), 0);
+                            Goldcoin.SpawnCoin(CoinPref, position, 1.5f, DataManger.GrowUpCoin(CoinBase), 0);
                         }
                         else
                         {
-                            Goldcoin.SpawnCoin(CoinPref1, position, 2.2f, DataManger.GrowUpCoin(CoinBase * 3), 1);
+                            Goldcoin.SpawnCoin(CoinPref, position, 2.2f, DataManger.GrowUpCoin(CoinBase * 3), 1);
                         }
                     }
                     else
@@ -109,11 +109,11 @@ public class EnemyDotBoom : MonoBehaviour
                         // worth five times the base; any other type drops nothing.
                         if (LevelConfigures._LevelConfigures.CheckpointType == 0)
                         {
-                            Goldcoin.SpawnCoin(CoinPref1, position, 1.5f, DataManger.GrowUpCoin(CoinBase), 0);
+                            Goldcoin.SpawnCoin(CoinPref, position, 1.5f, DataManger.GrowUpCoin(CoinBase), 0);
                         }
                         if (LevelConfigures._LevelConfigures.CheckpointType == 1)
                         {
-                            Goldcoin.SpawnCoin(CoinPref1, position, 3f, DataManger.GrowUpCoin(CoinBase * 5), 2);
+                            Goldcoin.SpawnCoin(CoinPref, position, 3f, DataManger.GrowUpCoin(CoinBase * 5), 2);
                         }
                     }
                 }
